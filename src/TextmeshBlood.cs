@@ -1,0 +1,74 @@
+using System;
+using UnityEngine;
+using DG.Tweening;
+
+public class TextmeshBlood : MonoBehaviour
+{
+    private void Start()
+    {
+        if (this.type < 4)
+        {
+            if (this.type != 3)
+            {
+                this.textMeshBlood.text = this.Blood.ToString();
+            }
+            else
+            {
+                this.textMeshBlood.text = "+ " + this.Blood.ToString();
+            }
+            this.textMeshBlood.Commit();
+        }
+        int num = this.type;
+        if (num == 0)
+        {
+            base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.6f).SetEase(Ease.InOutBack).SetLoops(2, LoopType.Yoyo).OnComplete(new TweenCallback(this.CompleteD));
+            return;
+        }
+        if (num == 1)
+        {
+            base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.7f).SetEase(Ease.InOutBack).OnComplete(new TweenCallback(this.CompleteDD));
+            return;
+        }
+        if (num == 2)
+        {
+            base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.6f).SetEase(Ease.InOutBack).SetLoops(2, LoopType.Yoyo).OnComplete(new TweenCallback(this.CompleteD));
+            return;
+        }
+        if (num == 3)
+        {
+            base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(0.6f, 0.6f, 0.6f), 0.3f).SetEase(Ease.InOutBack).OnComplete(new TweenCallback(this.CompleteDDD));
+            return;
+        }
+        if (num != 4)
+        {
+            return;
+        }
+        base.transform.DOScale(1.2f, 0.5f).SetEase(Ease.InOutBack).SetLoops(2, LoopType.Yoyo).OnComplete(new TweenCallback(this.CompleteDDD));
+    }
+
+    private void CompleteD()
+    {
+        base.transform.DOMoveY(base.transform.position.y + 1.5f, 0.5f, false).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.DestroyObject));
+    }
+
+    private void CompleteDD()
+    {
+        base.transform.DOMoveY(base.transform.position.y + 1.2f, 0.25f, false).SetEase(Ease.Linear).SetEase(Ease.InBack).OnComplete(new TweenCallback(this.DestroyObject));
+    }
+
+    private void CompleteDDD()
+    {
+        base.transform.DOMoveY(base.transform.position.y + 1f, 1f, false).SetEase(Ease.InOutBack).OnComplete(new TweenCallback(this.DestroyObject)).SetDelay(0.1f);
+    }
+
+    private void DestroyObject()
+    {
+        UnityEngine.Object.Destroy(base.gameObject);
+    }
+
+    public int Blood;
+
+    public int type;
+
+    public tk2dTextMesh textMeshBlood;
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class XJController : MonoBehaviour
+{
+    private void Start()
+    {
+        Invoke("InstanceWarningTrap", 3f);
+    }
+    private void InstanceWarningTrap()
+    {
+        var wr = Instantiate(Resources.Load("Trap/WarningTrap")) as GameObject;
+        wr.transform.parent = transform;
+        wr.transform.localPosition = new Vector3(0,0.3f,0);
+        if (!GameManager.isWin)
+        {
+            Invoke("InstanceWarningTrap", 10f);
+        }else
+        {
+            CancelInvoke("InstanceWarningTrap");
+        }
+        
+    }
+}
