@@ -1,0 +1,131 @@
+// The start: plays the Unity engine's part. It registers the scenes and Resources, builds the first scene
+// "Menu" with the objects that live for the whole game, runs the frames and turns typed lines into taps.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class GameHost
+{
+    public static void Boot()
+    {
+        MenuScenes.Register();
+        HubScene.Register();
+        BattleScene.Register();
+        SceneManager.LoadSceneNow("Menu");
+        Engine.Run(0.5f);
+    }
+
+    public static string Do(string line)
+    {
+        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return "";
+        switch (w[0])
+        {
+            case "tap":
+                if (w.Length < 3) return "usage: tap OBJECT METHOD [INDEX]";
+                return Tap(w[1], w[2], w.Length > 3 ? w[3] : null);
+            case "joy":
+                if (w.Length < 3) return "usage: joy X Y";
+                return Joy(F(w[1]), F(w[2]));
+            case "anim":
+                if (w.Length < 3) return "usage: anim OBJECT EVENT";
+                return Anim(w[1], w[2]);
+            case "wait":
+                if (w.Length < 2) return "usage: wait SECONDS";
+                Engine.Run(F(w[1]));
+                return "";
+            case "show":
+                return Show();
+            case "quit":
+                Engine.Quit();
+                return "bye";
+            default:
+                return "unknown command: " + w[0] + " (tap, joy, anim, wait, show, quit)";
+        }
+    }
+
+    static float F(string s)
+    {
+        float f;
+        return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
+    }
+
+    public static GameObject Find(string name)
+    {
+        GameObject found = null;
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            if (!go.activeInHierarchy) continue;
+            if (go.name == name) return go;
+            if (found == null && go.name == name + "(Clone)") found = go;
+        }
+        return found;
+    }
+
+    static string Tap(string obj, string method, string index)
+    {
+        GameObject go = Find(obj);
+        if (go == null) return "no active object named " + obj;
+        if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
+            return obj + " has no method " + method;
+        if (index == null)
+        {
+            go.SendMessage(method, null, SendMessageOptions.DontRequireReceiver);
+        }
+        else
+        {
+            int i;
+            if (!int.TryParse(index, out i)) return "INDEX must be a number";
+            GameObject button = new GameObject(obj + "." + method + "." + i);
+            button.AddComponent<IndexController>().index = i;
+            go.SendMessage(method, button.AddComponent<tk2dUIItem>(), SendMessageOptions.DontRequireReceiver);
+            UnityEngine.Object.Destroy(button);
+        }
+        Engine.Run(0.1f);
+        return "";
+    }
+
+    static string Joy(float x, float y)
+    {
+        GameObject p = GameObject.FindGameObjectWithTag("Player");
+        if (p == null || p.GetComponent<PlayerController>() == null) return "no player here";
+        if (x == 0 && y == 0) p.SendMessage("OnStopPlayer");
+        else p.SendMessage("OnMoveJoy", new Vector2(x, y));
+        Engine.Run(0.1f);
+        return "";
+    }
+
+    static string Anim(string obj, string ev)
+    {
+        GameObject go = Find(obj);
+        if (go == null) return "no active object named " + obj;
+        Spine.Unity.SkeletonAnimation sa = go.GetComponentInChildren<Spine.Unity.SkeletonAnimation>();
+        if (sa == null) return obj + " has no Spine animation";
+        sa.state.RaiseEvent(ev);
+        Engine.Run(0.1f);
+        return "";
+    }
+
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder("scene " + SceneManager.GetActiveScene().name + "\n");
+        foreach (GameObject go in Engine.SceneObjects)
+        {
+            if (!go.activeInHierarchy) continue;
+            tk2dTextMesh t = go.GetComponent<tk2dTextMesh>();
+            tk2dBaseSprite s = go.GetComponent<tk2dBaseSprite>();
+            string what = (t != null && !string.IsNullOrEmpty(t.text) ? " \"" + t.text.Replace("\n", " ") + "\"" : "")
+                + (s != null && !string.IsNullOrEmpty(s.spriteName) ? " [" + s.spriteName + "]" : "");
+            if (what.Length > 0 || go.transform.parent == null) sb.Append(Path(go)).Append(what).Append('\n');
+        }
+        return sb.ToString();
+    }
+
+    static string Path(GameObject go)
+    {
+        return go.transform.parent == null ? go.name : Path(go.transform.parent.gameObject) + "/" + go.name;
+    }
+}

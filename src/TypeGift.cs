@@ -1,0 +1,27 @@
+public enum TypeGift
+{
+    Sword = 0,
+    Elixir = 1,
+    Helmet = 2,
+    Bead = 3,
+    Pet = 4,
+    KeoNho = 5,
+    KeoLon = 6,
+    XuTho = 7,
+    Vo = 8,
+    xuDong = 9,
+    BinhTraNho = 10,
+    BinhTraLon = 11,
+    TraXuTho = 12,
+    TraChai = 13,
+    NgucUPthuong = 14,
+    NgucUPmauxanh = 15,
+    NgucUPxanhduong = 16,
+    NgucUPvang = 17,
+    NgucUPtim = 18,
+    Diamon5 = 20,
+    Diamon10 = 21,
+    Diamon25 = 22,
+    Diamon50 = 23,
+    Diamon100 = 24
+}
