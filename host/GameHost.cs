@@ -53,22 +53,23 @@ public static class GameHost
         return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
     }
 
+    // NAME or NAME(Clone); NAME#k is the k-th active object of that name
     public static GameObject Find(string name)
     {
-        GameObject found = null;
-        foreach (GameObject go in Engine.SceneObjects)
-        {
-            if (!go.activeInHierarchy) continue;
-            if (go.name == name) return go;
-            if (found == null && go.name == name + "(Clone)") found = go;
-        }
-        return found;
+        int k = 1, hash = name.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out k)) name = name.Substring(0, hash);
+        GameObject[] all = Engine.SceneObjects.Where(go => go.activeInHierarchy).ToArray();
+        GameObject[] found = all.Where(go => go.name == name).ToArray();
+        if (found.Length == 0) found = all.Where(go => go.name == name + "(Clone)").ToArray();
+        return k >= 1 && k <= found.Length ? found[k - 1] : null;
     }
 
     static string Tap(string obj, string method, string index)
     {
         GameObject go = Find(obj);
         if (go == null) return "no active object named " + obj;
+        Collider box = go.GetComponent<Collider>();
+        if (box != null && !box.enabled) return obj + " can't be tapped now (locked)";
         if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             return obj + " has no method " + method;
         if (index == null)
@@ -117,9 +118,9 @@ public static class GameHost
             if (!go.activeInHierarchy) continue;
             tk2dTextMesh t = go.GetComponent<tk2dTextMesh>();
             tk2dBaseSprite s = go.GetComponent<tk2dBaseSprite>();
-            string what = (t != null && !string.IsNullOrEmpty(t.text) ? " \"" + t.text.Replace("\n", " ") + "\"" : "")
+            string what = (t != null && !string.IsNullOrEmpty(t.shownText) ? " \"" + t.shownText.Replace("\n", " ") + "\"" : "")
                 + (s != null && !string.IsNullOrEmpty(s.spriteName) ? " [" + s.spriteName + "]" : "");
-            if (what.Length > 0 || go.transform.parent == null) sb.Append(Path(go)).Append(what).Append('\n');
+            if (go.name != "[DOTween]") sb.Append(Path(go)).Append(what).Append('\n');
         }
         return sb.ToString();
     }

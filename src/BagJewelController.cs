@@ -72,7 +72,6 @@ public class BagJewelController : MonoBehaviour
                 jewelEquiped[i].SetInfo(box[i]);
         }
         MenuShopController menu = MenuShopCon.GetComponent<MenuShopController>();
-        menu.setTextInfoBoyGirl();
         menu.textMeshcoin.text = GameManager.totalCoin.ToString();
         menu.textMeshcoin.Commit();
         menu.textMeshDiamond.text = GameManager.totalDiamon.ToString();

@@ -115,6 +115,7 @@ public class UIGamePlayController : MonoBehaviour
 	// We recommend to unregister on disable
 	void OnDisable() {
 		UniRate.Instance.OnUserAttemptToRate-=OnUserAttemptToRate;
+		GameManager.isMSGamePlay = false;
 	}
 	
 	void OnUserAttemptToRate(){
@@ -778,8 +779,10 @@ public class UIGamePlayController : MonoBehaviour
 		systemWin.transform.localScale = Vector3.one;
 		if (crrstage < 50)
 			crrstage++;
-		if (crrstage > GameManager.key_stage && crrstage < 50)
+		if (crrstage > GameManager.key_stage && crrstage <= 50)
 			GameManager.key_stage = crrstage;
+		if (GameManager.Tutorial == 0)
+			GameManager.Tutorial = 1;
 		
 	}
 

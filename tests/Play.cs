@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,12 +12,15 @@ using Xunit;
 public static class Play
 {
     public static string Prefs;
+    static readonly FieldInfo[] state = typeof(GameManager).GetFields(BindingFlags.Static | BindingFlags.Public)
+        .Concat(typeof(DataController).GetFields(BindingFlags.Static | BindingFlags.Public)).Where(f => !f.IsInitOnly).ToArray();
+    static readonly object[] initial = state.Select(f => f.GetValue(null) is Array a ? a.Clone() : f.GetValue(null)).ToArray();
 
     public static void Start(bool keepProgress = false)
     {
         Engine.Reset();
-        typeof(GameManager).TypeInitializer.Invoke(null, null);
-        typeof(DataController).TypeInitializer.Invoke(null, null);
+        for (int i = 0; i < state.Length; i++)
+            state[i].SetValue(null, initial[i] is Array a ? a.Clone() : initial[i] is IList ? Activator.CreateInstance(state[i].FieldType) : initial[i]);
         if (!keepProgress) Prefs = Path.Combine(Path.GetTempPath(), "sw-" + Guid.NewGuid().ToString("N") + ".json");
         PlayerPrefs.FilePath = Prefs;
         GameHost.Boot();

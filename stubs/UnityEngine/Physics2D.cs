@@ -103,7 +103,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public const float Gravity = -9.81f;
+        const float Gravity = -9.81f;
         const float Eps = 0.001f;
 
         static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
