@@ -33,6 +33,9 @@ public static class GameHost
             case "anim":
                 if (w.Length < 3) return "usage: anim OBJECT EVENT";
                 return Anim(w[1], w[2]);
+            case "drag":
+                if (w.Length < 3) return "usage: drag OBJECT VALUE (0..1)";
+                return Drag(w[1], F(w[2]));
             case "wait":
                 if (w.Length < 2) return "usage: wait SECONDS";
                 Engine.Run(F(w[1]));
@@ -43,7 +46,7 @@ public static class GameHost
                 Engine.Quit();
                 return "bye";
             default:
-                return "unknown command: " + w[0] + " (tap, joy, anim, wait, show, quit)";
+                return "unknown command: " + w[0] + " (tap, joy, drag, anim, wait, show, quit)";
         }
     }
 
@@ -95,6 +98,16 @@ public static class GameHost
         if (p == null || p.GetComponent<PlayerController>() == null) return "no player here";
         if (x == 0 && y == 0) p.SendMessage("OnStopPlayer");
         else p.SendMessage("OnMoveJoy", new Vector2(x, y));
+        Engine.Run(0.1f);
+        return "";
+    }
+
+    static string Drag(string obj, float to)
+    {
+        GameObject go = Find(obj);
+        tk2dUIScrollbar bar = go == null ? null : go.GetComponent<tk2dUIScrollbar>();
+        if (bar == null) return "no active scrollbar named " + obj;
+        bar.Drag(to);
         Engine.Run(0.1f);
         return "";
     }

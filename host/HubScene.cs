@@ -7,37 +7,52 @@ public static class HubScene
 {
     public static void Register()
     {
-        foreach (string k in new[] { "MenuShopController.posEffect=5", "BagController.BG_item=7", "BagController.BoxRight=20",
-            "BagController.btnBoyandGirlON=2", "BagController.btnBoyandGirlOFF=2", "BagController.BoyandGirlMax=2",
-            "BagController.spriteItemmax=5", "BagController.TexhMeshInfoPlayer=8", "MissionController.btnMssON=2",
-            "MissionController.btnMssOFF=2", "MissionSystemController.textMeshNameAllMission=33", "MissionSystemController.received=33",
-            "MissionSystemController.BonusItem=3", "MissionSystemController.spriteItem=3", "MissionSystemController.textMeshNumberbonus=3",
-            "SkillController.btnSkillON=2", "SkillController.btnSkillOFF=2", "SkillController.systemSkill=2",
-            "ShopController.btnOn=5", "ShopController.btnOFF=5", "ShopJewelController.textMeshDes=12", "ShopPetController.textMeshDes=4",
-            "ShopSupportController.textMeshDes=10", "SystemItemRefreshController._btnBuys=4", "SystemItemRefreshController._btnSoldOut=4",
-            "ItemRefresh.textMeshInfo=5", "ItemRefresh.textMeshInfoTrust=5", "DialogInfomationController.textMeshInfo=8",
-            "DialogInfomationController.textMeshInfoTrust=8", "DialogInfomationController.spriteJewel=4", "DialogInfomationController.lockJewel=4",
-            "BagJewelController.BoxItem=12", "BagJewelController.lockBox=4", "BagJewelController.btnBoyandGirlON=2", "BagJewelController.btnBoyandGirlOFF=2" })
-            Build.Lengths[k.Split('=')[0]] = int.Parse(k.Split('=')[1]);
-        foreach (string f in new[] { "btnBuySkillBoy", "btnBuySkillGirl", "textMeshLevelSkillBoy", "textMeshLevelSkillGirl", "textMeshProgressSkillBoy",
-            "textMeshProgressSkillGirl", "textMeshDesSkillBoy", "textMeshDesSkillGirl", "textMeshnameSkillBoy", "textMeshnameSkillGirl" })
-            Build.Lengths["SkillController." + f] = 6;
+        // lengths of the arrays the hub's code indexes: "Class field n field n ..."
+        foreach (string line in new[]
+        {
+            "MenuShopController posEffect 5",
+            "BagController BG_item 7 BoxRight 20 btnBoyandGirlON 2 btnBoyandGirlOFF 2 BoyandGirlMax 2 spriteItemmax 5 TexhMeshInfoPlayer 8",
+            "DialogInfomationController textMeshInfo 8 textMeshInfoTrust 8 spriteJewel 4 lockJewel 4",
+            "BagJewelController BoxItem 12 lockBox 4 btnBoyandGirlON 2 btnBoyandGirlOFF 2",
+            "MissionController btnMssON 2 btnMssOFF 2",
+            "MissionSystemController textMeshNameAllMission 33 received 33 BonusItem 3 spriteItem 3 textMeshNumberbonus 3",
+            "SkillController btnSkillON 2 btnSkillOFF 2 systemSkill 2 btnBuySkillBoy 6 btnBuySkillGirl 6 textMeshLevelSkillBoy 6 textMeshLevelSkillGirl 6"
+                + " textMeshProgressSkillBoy 6 textMeshProgressSkillGirl 6 textMeshDesSkillBoy 6 textMeshDesSkillGirl 6 textMeshnameSkillBoy 6 textMeshnameSkillGirl 6",
+            "ShopController btnOn 5 btnOFF 5",
+            "ShopJewelController textMeshDes 12",
+            "ShopPetController textMeshDes 4",
+            "ShopSupportController textMeshDes 10",
+            "SystemItemRefreshController _btnBuys 4 _btnSoldOut 4",
+            "ItemRefresh textMeshInfo 5 textMeshInfoTrust 5",
+        })
+        {
+            string[] w = line.Split(' ');
+            for (int i = 1; i < w.Length; i += 2) Build.Lengths[w[0] + "." + w[i]] = int.Parse(w[i + 1]);
+        }
 
         SceneManager.RegisterScene("LoadingShop", Hub);
         SceneManager.RegisterScene("MenuShop", Hub);
 
         Prefab("MenuShop/0", () => Build.Add<SkillController>("Skill", null));
         Prefab("MenuShop/1", Missions);
-        Prefab("MenuShop/2", () => Build.Add<ShopHealthManaController>("ShopHealthMana", null));
+        Prefab("MenuShop/2", () =>
+        {
+            GameObject shop = Build.Obj("ShopHealthMana");
+            tk2dUIScrollbar bar = Build.Obj("scroll", shop.transform).AddComponent<tk2dUIScrollbar>();
+            bar.sendMessageTarget = shop;
+            bar.SendMessageOnScrollMethodName = "SettextPercent";
+            return Build.Add<ShopHealthManaController>(shop, "scroll", bar);
+        });
         Prefab("MenuShop/3", Shop);
         Prefab("MenuShop/4", ItemRefreshShop);
         Prefab("MenuShop/5", () => Build.Add<SpecialShopController>("SpecialShop", null));
         Prefab("MenuShop/6", () =>
         {
-            Transform root = Build.Obj("BagJewel").transform;
-            return Build.Add<BagJewelController>(root.gameObject, "Item", Load("Hub/ItemCraft"), "itemSelect", Build.Add<ItemCraft>("ItemSelect", root),
-                "jewels", Many<JewelController>("Jewel", 9, root), "jewelEquiped", Many<JewelEquiped>("JewelEquiped", 4, root),
-                "jewelIncrease", Many<JewelIncreaseController>("JewelIncrease", 16, root));
+            GameObject bj = Build.Obj("BagJewel");
+            Transform root = bj.transform;
+            return Build.Add<BagJewelController>(bj, "Item", Load("Hub/ItemCraft"), "itemSelect", Build.Add<ItemCraft>("ItemSelect", root, "BagJewel", bj),
+                "jewels", Many<JewelController>("Jewel", 9, root, "bagjewel", bj), "jewelEquiped", Many<JewelEquiped>("JewelEquiped", 4, root, "bagjewel", bj),
+                "jewelIncrease", Many<JewelIncreaseController>("JewelIncrease", 16, root, "bagjewel", bj));
         });
         Prefab("MenuShop/SystemGift", () => Build.Add<SystemGiftController>("SystemGift", null));
         Prefab("MenuShop/SystemVIP", () => Build.Add<ShopSpecialController>("SystemVIP", null, "typeBoard", 6));
@@ -58,7 +73,13 @@ public static class HubScene
         Prefab("Hub/ItemInUse", () => Icon<ItemInUse>("ItemInUse", null));
         Prefab("Hub/Pet", () => Build.Add<InfoPetController>("Pet", null));
         Prefab("Hub/PetInUse", () => Build.Add<PetInUse>("PetInUse", null));
-        Prefab("Hub/ItemCraft", () => Build.Add<ItemCraft>("ItemCraft", null));
+        Prefab("Hub/ItemCraft", () =>
+        {
+            GameObject go = Build.Obj("ItemCraft");
+            ItemCraft craft = Build.Add<ItemCraft>(go, "BagJewel", go);
+            craft.BagJewel = null; // BagJewelController sets it
+            return craft;
+        });
     }
 
     static void Prefab(string path, System.Func<Component> build)
@@ -78,10 +99,10 @@ public static class HubScene
         return Build.Add<T>(go);
     }
 
-    static T[] Many<T>(string name, int n, Transform parent) where T : Component
+    static T[] Many<T>(string name, int n, Transform parent, params object[] fields) where T : Component
     {
         T[] all = new T[n];
-        for (int i = 0; i < n; i++) all[i] = Build.Add<T>(name + i, parent);
+        for (int i = 0; i < n; i++) all[i] = Build.Add<T>(name + i, parent, fields);
         return all;
     }
 
@@ -111,7 +132,8 @@ public static class HubScene
         MenuShopController menu = Build.Add<MenuShopController>(ms, "bag", bag, "Map1", maps[0], "pointRed", Dot("pointRed", ms.transform));
         GameObject[] heroes = new GameObject[2];
         for (int i = 0; i < 2; i++) heroes[i] = Build.Add<EquipmentController>(i == 0 ? "Boy" : "Girl", bag.transform, "typeCha", i).gameObject;
-        BagController bc = Build.Add<BagController>(bag, "MenuShopCon", menu, "BoyandGirl", heroes, "Item", Load("Hub/Item"),
+        GameObject box = Build.Obj("checkBox", bag.transform);
+        BagController bc = Build.Add<BagController>(bag, "MenuShopCon", menu, "BoyandGirl", heroes, "checkBox", box, "check", Build.Obj("check", box.transform), "Item", Load("Hub/Item"),
             "ItemInUse", Load("Hub/ItemInUse"), "Pet", Load("Hub/Pet"), "PetInUse", Load("Hub/PetInUse"));
         Build.Add<DialogInfomationController>(Off(Build.Obj("DialogInfo", bag.transform, "Info")), "systemBag", bc);
         Build.Add<DialogPetController>(Off(Build.Obj("DialogPet", bag.transform, "InfoPet")), "systemBag", bc);

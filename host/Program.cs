@@ -6,7 +6,7 @@ public static class Program
     public static void Main()
     {
         GameHost.Boot();
-        Console.WriteLine("Soul Warriors is running. Commands: tap OBJECT METHOD [INDEX], joy X Y, anim OBJECT EVENT, wait SECONDS, show, quit");
+        Console.WriteLine("Soul Warriors is running. Commands: tap OBJECT METHOD [INDEX], joy X Y, drag OBJECT VALUE, anim OBJECT EVENT, wait SECONDS, show, quit");
         string line;
         while ((line = Console.ReadLine()) != null)
         {

@@ -130,6 +130,16 @@ public class tk2dUIItem : MonoBehaviour
 public class tk2dUIScrollbar : MonoBehaviour
 {
     float value;
+    public GameObject sendMessageTarget;
+    public string SendMessageOnScrollMethodName;
+
+    // HOST: the player drags the bar; it tells its target, as tk2d's scroll message does
+    public void Drag(float to)
+    {
+        Value = to;
+        if (sendMessageTarget != null)
+            sendMessageTarget.SendMessage(SendMessageOnScrollMethodName, this, SendMessageOptions.DontRequireReceiver);
+    }
 
     public float Value
     {
