@@ -1,4 +1,8 @@
-// The host's battle scene (LoadingGamePlay) and its Resources.
+// The host's battle scene (LoadingGamePlay, whose loader script is missing, so it builds the battle directly) and the
+// battle's Resources (maps, enemies, traps, drops, effects, dialogs), built in code; art is blank. Pivots are at the
+// feet: the ground's top is y = -2, the player starts at x = -3, the portal and bosses appear at x = 8.
+using System;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -6,6 +10,277 @@ public static class BattleScene
 {
     public static void Register()
     {
-        SceneManager.RegisterScene("LoadingGamePlay", () => { });
+        Build.Lengths["PlayerController.clipCoolDown"] = 4;
+        Build.Lengths["UIGamePlayController.AudioClipClip"] = 2;
+        Build.Lengths["UIGamePlayController.cameraAnchor"] = 2;
+        SceneManager.RegisterScene("LoadingGamePlay", Scene);
+
+        for (int s = 0; s < 50; s++)
+            for (int w = 0; w < 3; w++)
+            {
+                int stage = s, way = w;
+                P("MapGamePlay/Normal-" + s + "-" + w, () => Map(stage, way));
+            }
+        for (int i = 0; i < 23; i++)
+        {
+            int id = i;
+            P("Enemy/" + id, () => Enemy(id));
+        }
+        P("Enemy/EnemyEnter", () => Hit("EnemyEnter", 5, 0, 0, 0));
+        P("Enemy/Blood", () => Pop("Blood", 0, ""));
+        P("Miss", () => Pop("Miss", 4, "Miss"));
+        P("EffBuffHP", () => Hit("EffBuffHP", 5, 0, 0, 0));
+        P("EffOfLevelUp", () => Hit("EffOfLevelUp", 5, 0, 0, 0));
+        P("Battle/Effect", () => Hit("Effect", 5, 0, 0, 0));
+        P("Battle/PlayerBlood", () => Pop("PlayerBlood", 2, ""));
+        P("Battle/CoinText", () => Pop("CoinText", 3, ""));
+        P("Battle/Cloud", () => { GameObject c = Build.Obj("Cloud"); c.AddComponent<tk2dSprite>(); return c; });
+
+        // the heroes' shots and skill effects (PlayerController's prefab fields)
+        P("Battle/BulletGirl", () => Bullet("BulletGirl", 0, 0.4f, 0.3f, false));
+        P("Battle/FireBall", () => Bullet("FireBall", 1, 0.6f, 0.6f, true));
+        P("Battle/IcePillar", () => Bullet("IcePillar", 5, 0.6f, 1.5f, false));
+        P("Battle/Tornado", () => Bullet("Tornado", 6, 0.8f, 1.5f, false));
+        P("Battle/EffSkill1Boy", () => Hit("EffSkill1Boy", 9, 1.5f, 1.5f, 0));
+        P("Battle/EffSkill2Boy", () => Hit("EffSkill2Boy", 9, 0.8f, 3f, 1.5f));
+        P("Battle/EffSkill3Boy", () => Hit("EffSkill3Boy", 8, 0.8f, 6f, -3f));
+        P("Battle/EffSkill2Girl", () => Hit("EffSkill2Girl", 3, 1.6f, 1.5f, 0.75f));
+        P("Battle/EffSkill4Girl", () => Hit("EffSkill4Girl", 7, 1f, 1f, 0));
+
+        P("Trap/NextStage", () =>
+        {
+            GameObject n = Build.Obj("NextStage", null, "Next");
+            Box(n, 1f, 1.5f, 0.75f, true);
+            n.AddComponent<tk2dSprite>();
+            return n;
+        });
+        P("Trap/WarningTrap", () => { GameObject w = Build.Obj("WarningTrap"); w.AddComponent<tk2dSprite>(); w.AddComponent<WarningTrap>(); return w; });
+        for (int i = 0; i < 5; i++)
+        {
+            int type = i;
+            P("Trap/Trap" + (i + 1), () =>
+            {
+                GameObject t = Build.Obj("Trap" + (type + 1));
+                if (type == 0)
+                    t.AddComponent<Rigidbody2D>().gravityScale = 0;
+                Box(t, type == 0 ? 0.6f : 1.2f, type == 0 ? 0.6f : 1.5f, type == 0 ? 0.3f : 0.75f, true).enabled = type == 0;
+                return Build.Add<TrapController>(t, "typeTrap", type, "skeletonTrap", Skeleton(t, "animation", type == 0)).gameObject;
+            });
+        }
+
+        string[] drops = { "Coin", "Item", "Hp", "Mana", "Candy", "Slender", "JewelUp", "JewelUpMax", "JewelCraft", "IJewel" };
+        for (int i = 0; i < drops.Length; i++)
+        {
+            int k = i;
+            P("Drop/" + drops[k], () => Drop(drops[k], k));
+        }
+
+        P("Complete", () =>
+        {
+            GameObject c = Build.Obj("Complete");
+            Skeleton(c, "animation", false);
+            c.AddComponent<CompleteStage>();
+            return c;
+        });
+        P("SystemWin", () => Build.Add<SystemWinController>("SystemWin", null).gameObject);
+        P("SystemLose", () => Build.Add<SystemLoseController>("SystemLose", null).gameObject);
+        P("SystemPause", () => Build.Add<SystemPauseController>("SystemPause", null).gameObject);
+        P("Black", () => Build.Add<Black>("Black", null).gameObject);
+        P("TutoGamePlay", () => Build.Add<TutorialGamePlay>("TutoGamePlay", null).gameObject);
+        P("PetAttack", () =>
+        {
+            GameObject pet = Build.Obj("PetAttack");
+            SkeletonAnimation s = pet.AddComponent<SkeletonAnimation>();
+            s._animationName = "idle";
+            s.loop = true;
+            return Build.Add<PetAtttackController>(pet).gameObject;
+        });
+    }
+
+    static void P(string path, Func<GameObject> build)
+    {
+        Resources.Register(path, () => build());
+    }
+
+    static GameObject L(string path)
+    {
+        return (GameObject)Resources.Load(path);
+    }
+
+    static BoxCollider2D Box(GameObject go, float w, float h, float oy, bool trigger)
+    {
+        BoxCollider2D b = go.AddComponent<BoxCollider2D>();
+        b.size = new Vector2(w, h);
+        b.offset = new Vector2(0, oy);
+        b.isTrigger = trigger;
+        return b;
+    }
+
+    // ground or platform: its transform is at the left end of its top
+    static BoxCollider2D Solid(string name, Transform parent, float x, float y, float w, float h, string tag)
+    {
+        GameObject go = Build.Obj(name, parent, tag);
+        go.layer = LayerMask.NameToLayer("Platform");
+        go.transform.position = new Vector3(x, y, 0);
+        BoxCollider2D b = Box(go, w, h, -h / 2, false);
+        b.offset = new Vector2(w / 2, -h / 2);
+        return b;
+    }
+
+    static SkeletonAnimation Skeleton(GameObject owner, string anim, bool loop)
+    {
+        SkeletonAnimation s = Build.Obj("Skeleton", owner.transform).AddComponent<SkeletonAnimation>();
+        s._animationName = anim;
+        s.loop = loop;
+        return s;
+    }
+
+    // an effect that plays its clip (or Spine animation) once and goes; with a size it hits what it touches
+    static GameObject Hit(string name, int type, float w, float h, float oy)
+    {
+        GameObject go = Build.Obj(name);
+        if (w > 0)
+            Box(go, w, h, oy, true);
+        tk2dSpriteAnimator a = go.AddComponent<tk2dSpriteAnimator>();
+        a.playAutomatically = true;
+        a.defaultClipName = name;
+        return Build.Add<CompleteAnim>(go, "type", type, "anim", a, "skeleAnim", Skeleton(go, "animation", false)).gameObject;
+    }
+
+    static GameObject Pop(string name, int type, string text)
+    {
+        GameObject go = Build.Obj(name);
+        tk2dTextMesh t = go.AddComponent<tk2dTextMesh>();
+        t.text = text;
+        return Build.Add<TextmeshBlood>(go, "type", type, "textMeshBlood", t).gameObject;
+    }
+
+    static GameObject Bullet(string name, int type, float w, float h, bool pushed)
+    {
+        GameObject go = Build.Obj(name);
+        go.AddComponent<tk2dSprite>();
+        if (pushed)
+            go.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box(go, w, h, 0, true);
+        return Build.Add<BulletController>(go, "type", type).gameObject;
+    }
+
+    static GameObject Enemy(int id)
+    {
+        bool boss = id >= 18;
+        GameObject e = Build.Obj("Enemy" + id, null, "Enemy");
+        e.layer = LayerMask.NameToLayer("Enemy");
+        e.AddComponent<Rigidbody2D>().gravityScale = 2;
+        Box(e, boss ? 1.4f : 0.8f, boss ? 1.8f : 1f, boss ? 0.9f : 0.5f, false);
+        SkeletonAnimation s = Skeleton(e, "idle", true);
+        s.skeletonDataAsset = (SkeletonDataAsset)Resources.Load("SkeletonEnemy/" + id);
+        return Build.Add<EnemyController>(e, "id", id, "isBoss", boss, "skeletonAnimation", s).gameObject;
+    }
+
+    // k: 0 coin, 1 item, 2..5 potions and sweets, 6..9 jewels (JewelDrop.typeJewel 0..3)
+    static GameObject Drop(string name, int k)
+    {
+        GameObject d = Build.Obj(name, null, k == 0 ? "Gold" : name);
+        d.AddComponent<Rigidbody2D>();
+        Box(d, 0.3f, 0.3f, 0.15f, false);
+        d.AddComponent<tk2dSprite>();
+        if (k == 0)
+            return Build.Add<CoinDrop>(d).gameObject;
+        if (k == 1)
+            Build.Add<ItemDrop>(d);
+        if (k >= 6)
+            Build.Add<JewelDrop>(d, "typeJewel", k - 6);
+        return Build.Add<AllDrop>(d).gameObject;
+    }
+
+    // ground, a platform with its road (moving on way 1), start and end points, a trap spot after the first way
+    static GameObject Map(int stage, int way)
+    {
+        GameObject m = Build.Obj("Normal-" + stage + "-" + way);
+        BoxCollider2D ground = Solid("Ground", m.transform, -5f, -2f, 15.5f, 1f, "Ground");
+        GameObject plat = Solid("Platform", m.transform, way == 1 ? 4f : 1f, 0f, 3f, 0.3f, "Platform").gameObject;
+        if (way == 1)
+            Build.Add<PlatformMove>(plat, "type", 0);
+        GameObject road = Build.Obj("Road", plat.transform, "Platform");
+        road.layer = plat.layer;
+        EdgeCollider2D edge = road.AddComponent<EdgeCollider2D>();
+        edge.points = new[] { Vector2.zero, new Vector2(3f, 0) };
+        Transform start = Build.Obj("pointStart", m.transform).transform, end = Build.Obj("pointEnd", m.transform).transform;
+        start.position = new Vector3(-3f, -2f, 0);
+        end.position = new Vector3(8f, -2f, 0);
+        if (way > 0)
+            Build.Obj("XJ", m.transform).AddComponent<XJController>().transform.position = new Vector3(6f, -1.95f, 0);
+        return Build.Add<MapGamePlay>(m, "_Left", new EdgeCollider2D[0], "_Right", new EdgeCollider2D[0], "_Direction", new[] { edge },
+            "_Ground", ground, "pointStart", start, "pointEnd", end).gameObject;
+    }
+
+    static GameObject Tappable(string name, Transform parent)
+    {
+        GameObject go = Build.Obj(name, parent);
+        go.AddComponent<tk2dSprite>();
+        go.AddComponent<BoxCollider>();
+        return go;
+    }
+
+    static void Scene()
+    {
+        GameObject ui = Build.Obj("UIGamePlay", null, "UIGamePlay");
+        GameObject player = Build.Obj("Player", null, "Player");
+        GameObject pets = Build.Obj("Pets");
+        Transform hud = Build.Obj("HUD").transform;
+        Transform stand = Build.Obj("pointStand").transform, jumpOut = Build.Obj("posDojump").transform;
+        stand.position = new Vector3(-3f, -2f, 0);
+        jumpOut.position = new Vector3(-4f, 5f, 0);
+
+        tk2dCamera[] cams = new tk2dCamera[4];
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject cam = Build.Obj("Camera" + i);
+            cam.transform.position = new Vector3(0, 0, -10f);
+            cams[i] = cam.AddComponent<tk2dCamera>();
+            Build.Add<CameraFollow>(cam, "target", player.transform);
+        }
+        Transform mid = Build.Obj("pointMid", cams[1].transform).transform;
+        mid.localPosition = new Vector3(0, 0, 10f);
+        GameObject joy = Build.Obj("Joystick", hud), pause = Build.Obj("Pause", hud);
+        UIGamePlayController uigp = Build.Add<UIGamePlayController>(ui, "pointMid", mid, "sysJoytick", joy, "Pause", pause, "PetS", pets.transform,
+            "_Player", player.transform, "pointStand", stand, "_cloud", L("Battle/Cloud"), "tk2Camera", cams,
+            "spriteZoom", Tappable("Zoom", hud).GetComponent<tk2dSprite>());
+        Build.Add<SkillMapController>(Tappable("SkillMap", hud), "_UIGamePlay", uigp);
+
+        // the hero: feet at its position, a body box, the head and foot triggers that let it jump up through platforms
+        player.layer = LayerMask.NameToLayer("Player");
+        Rigidbody2D rb = player.AddComponent<Rigidbody2D>();
+        rb.gravityScale = 2;
+        BoxCollider2D body = Box(player, 0.6f, 1.2f, 0.6f, false);
+        for (int i = 0; i < 2; i++)
+        {
+            GameObject t = Build.Obj(i == 0 ? "Head" : "Foot", player.transform);
+            Box(t, 0.5f, 0.2f, 0, true);
+            Build.Add<TriggerPlatform>(t, "type", i, "BoxPlayer", body);
+        }
+        player.AddComponent<SkeletonGhost>();
+        SkeletonDataAsset[] heroes = { new SkeletonDataAsset { name = "Boy" }, new SkeletonDataAsset { name = "Girl" } };
+        SkeletonAnimation sa = Skeleton(player, "waiting", true);
+        sa.skeletonDataAsset = heroes[0];
+        tk2dSprite[] icons = new tk2dSprite[4];
+        for (int i = 0; i < 4; i++)
+            icons[i] = Tappable("SkillIcon" + i, hud).GetComponent<tk2dSprite>();
+        GameObject joyAN = Build.Obj("JoytickAN", hud);
+        joyAN.AddComponent<UnityEngine.UI.Image>();
+        GameObject combo = Build.Add<ComBoController>("Combo", hud).gameObject;
+        combo.SetActive(false);
+        PetsController pc = pets.AddComponent<PetsController>();
+        Box(pets, 0.5f, 0.5f, 0.25f, true);
+        PlayerController p = Build.Add<PlayerController>(player, "skeletonAnimationHead", sa, "skedata", heroes, "_UIGamePlay", uigp, "Pets", pc,
+            "equip", Build.Add<EquipmentController>(player, "typeCha", 0), "rigi", rb, "spriteIConSkill", icons,
+            "BGBoy", Tappable("BGBoy", hud), "BGGirl", Tappable("BGGirl", hud), "JoytickAN", joyAN, "combo", combo.GetComponent<ComBoController>(),
+            "posDojump", jumpOut, "EffChange", L("Battle/Effect"), "EffByAttack", L("Battle/Effect"), "EffJump", L("Battle/Effect"),
+            "bloodNormal", L("Battle/PlayerBlood"), "tmC", L("Battle/CoinText"),
+            "bulletGirl", L("Battle/BulletGirl"), "bulletSkill1Girl", L("Battle/FireBall"), "bulletSkill2Girl", L("Battle/EffSkill2Girl"),
+            "bulletSkill3Girl", L("Battle/IcePillar"), "bulletSkill4Girl", L("Battle/EffSkill4Girl"), "bulletSkill1Boy", L("Battle/EffSkill1Boy"),
+            "bulletSkill2Boy", L("Battle/EffSkill2Boy"), "bulletSkill3Boy", L("Battle/EffSkill3Boy"), "bulletSkill4Boy", L("Battle/Tornado"));
+        Build.Set(pc, "Player", p);
+        Build.Fill(pc);
     }
 }

@@ -73,6 +73,9 @@ public static class GameHost
         if (go == null) return "no active object named " + obj;
         Collider box = go.GetComponent<Collider>();
         if (box != null && !box.enabled) return obj + " can't be tapped now (locked)";
+        tk2dUIItem[] buttons = Engine.SceneObjects.Select(b => b.GetComponent<tk2dUIItem>())
+            .Where(b => b != null && b.sendMessageTarget == go && b.SendMessageOnClickMethodName == method).ToArray();
+        if (buttons.Length > 0 && !buttons.Any(b => b.gameObject.activeInHierarchy)) return "the " + method + " button is not shown";
         if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             return obj + " has no method " + method;
         if (index == null)

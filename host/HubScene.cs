@@ -135,8 +135,11 @@ public static class HubScene
         GameObject box = Build.Obj("checkBox", bag.transform);
         BagController bc = Build.Add<BagController>(bag, "MenuShopCon", menu, "BoyandGirl", heroes, "checkBox", box, "check", Build.Obj("check", box.transform), "Item", Load("Hub/Item"),
             "ItemInUse", Load("Hub/ItemInUse"), "Pet", Load("Hub/Pet"), "PetInUse", Load("Hub/PetInUse"));
-        Build.Add<DialogInfomationController>(Off(Build.Obj("DialogInfo", bag.transform, "Info")), "systemBag", bc);
-        Build.Add<DialogPetController>(Off(Build.Obj("DialogPet", bag.transform, "InfoPet")), "systemBag", bc);
+        Build.Buttons(Build.Add<DialogInfomationController>(Off(Build.Obj("DialogInfo", bag.transform, "Info")), "systemBag", bc),
+            "BtnEquip", "OnclickEquip", "BtnUnequip", "OnclickUnEquip", "systemSell", "OnclickSell", "btnUpgrade", "OnclickUpgradeItem");
+        Build.Buttons(Build.Add<DialogPetController>(Off(Build.Obj("DialogPet", bag.transform, "InfoPet")), "systemBag", bc),
+            "BtnEquip", "OnclickEquip", "BtnUnequip", "OnclickUnEquip", "systemSell", "OnclickSell", "btnUpgrade", "OnclickUpgrade",
+            "BagUpgrade", "OnclickUpgradePet", "systemAuto", "OnclickUpAuto");
         bag.SetActive(false);
     }
 
@@ -159,7 +162,7 @@ public static class HubScene
             buttons[i].AddComponent<tk2dSprite>();
             dots[i] = Dot("pointRed" + i, list.transform);
         }
-        Build.Add<MissionSystemController>(list, "btnMission", buttons, "pointRed", dots);
+        Build.Buttons(Build.Add<MissionSystemController>(list, "btnMission", buttons, "pointRed", dots), "btnReceive", "OnclickReceive");
         GameObject daily = Build.Obj("Daily", root.transform);
         daily.SetActive(false);
         return Build.Add<MissionController>(root, "systemMss", new[] { list, daily },

@@ -19,6 +19,9 @@ public static class Play
     public static void Start(bool keepProgress = false)
     {
         Engine.Reset();
+        // a new launch: the ad network has no handlers from the last one
+        foreach (FieldInfo f in typeof(GoogleMobileAds.Api.RewardBasedVideoAd).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, null);
         for (int i = 0; i < state.Length; i++)
             state[i].SetValue(null, initial[i] is Array a ? a.Clone() : initial[i] is IList ? Activator.CreateInstance(state[i].FieldType) : initial[i]);
         if (!keepProgress) Prefs = Path.Combine(Path.GetTempPath(), "sw-" + Guid.NewGuid().ToString("N") + ".json");
