@@ -1,6 +1,6 @@
 // The host's battle scene (LoadingGamePlay, whose loader script is missing, so it builds the battle directly) and the
 // battle's Resources (maps, enemies, traps, drops, effects, dialogs), built in code; art is blank. Pivots are at the
-// feet: the ground's top is y = -2, the player starts at x = -3, the portal and bosses appear at x = 8.
+// feet: the ground's top is y = -2.1, the player starts at x = -3, the portal and bosses appear at x = 8.
 using System;
 using Spine.Unity;
 using UnityEngine;
@@ -8,6 +8,8 @@ using UnityEngine.SceneManagement;
 
 public static class BattleScene
 {
+    const float Y = -2.1f; // the ground's top
+
     public static void Register()
     {
         Build.Lengths["PlayerController.clipCoolDown"] = 4;
@@ -36,11 +38,12 @@ public static class BattleScene
         P("Battle/CoinText", () => Pop("CoinText", 3, ""));
         P("Battle/Cloud", () => { GameObject c = Build.Obj("Cloud"); c.AddComponent<tk2dSprite>(); return c; });
 
-        // the heroes' shots and skill effects (PlayerController's prefab fields)
-        P("Battle/BulletGirl", () => Bullet("BulletGirl", 0, 0.4f, 0.3f, false));
-        P("Battle/FireBall", () => Bullet("FireBall", 1, 0.6f, 0.6f, true));
-        P("Battle/IcePillar", () => Bullet("IcePillar", 5, 0.6f, 1.5f, false));
-        P("Battle/Tornado", () => Bullet("Tornado", 6, 0.8f, 1.5f, false));
+        // the heroes' shots and skill effects (PlayerController's prefab fields); the tornado's funnel and the falling
+        // swords reach down to the ground
+        P("Battle/BulletGirl", () => Bullet("BulletGirl", 0, 0.4f, 0.3f, 0, false));
+        P("Battle/FireBall", () => Bullet("FireBall", 1, 0.6f, 0.6f, 0, true));
+        P("Battle/IcePillar", () => Bullet("IcePillar", 5, 0.6f, 1.5f, 0.75f, false));
+        P("Battle/Tornado", () => Bullet("Tornado", 6, 0.8f, 8f, -3.5f, false));
         P("Battle/EffSkill1Boy", () => Hit("EffSkill1Boy", 9, 1.5f, 1.5f, 0));
         P("Battle/EffSkill2Boy", () => Hit("EffSkill2Boy", 9, 0.8f, 3f, 1.5f));
         P("Battle/EffSkill3Boy", () => Hit("EffSkill3Boy", 8, 0.8f, 6f, -3f));
@@ -155,13 +158,13 @@ public static class BattleScene
         return Build.Add<TextmeshBlood>(go, "type", type, "textMeshBlood", t).gameObject;
     }
 
-    static GameObject Bullet(string name, int type, float w, float h, bool pushed)
+    static GameObject Bullet(string name, int type, float w, float h, float oy, bool pushed)
     {
         GameObject go = Build.Obj(name);
         go.AddComponent<tk2dSprite>();
         if (pushed)
             go.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(go, w, h, 0, true);
+        Box(go, w, h, oy, true);
         return Build.Add<BulletController>(go, "type", type).gameObject;
     }
 
@@ -197,7 +200,7 @@ public static class BattleScene
     static GameObject Map(int stage, int way)
     {
         GameObject m = Build.Obj("Normal-" + stage + "-" + way);
-        BoxCollider2D ground = Solid("Ground", m.transform, -5f, -2f, 15.5f, 1f, "Ground");
+        BoxCollider2D ground = Solid("Ground", m.transform, -5f, Y, 15.5f, 1f, "Ground");
         GameObject plat = Solid("Platform", m.transform, way == 1 ? 4f : 1f, 0f, 3f, 0.3f, "Platform").gameObject;
         if (way == 1)
             Build.Add<PlatformMove>(plat, "type", 0);
@@ -206,10 +209,10 @@ public static class BattleScene
         EdgeCollider2D edge = road.AddComponent<EdgeCollider2D>();
         edge.points = new[] { Vector2.zero, new Vector2(3f, 0) };
         Transform start = Build.Obj("pointStart", m.transform).transform, end = Build.Obj("pointEnd", m.transform).transform;
-        start.position = new Vector3(-3f, -2f, 0);
-        end.position = new Vector3(8f, -2f, 0);
+        start.position = new Vector3(-3f, Y, 0);
+        end.position = new Vector3(8f, Y, 0);
         if (way > 0)
-            Build.Obj("XJ", m.transform).AddComponent<XJController>().transform.position = new Vector3(6f, -1.95f, 0);
+            Build.Obj("XJ", m.transform).AddComponent<XJController>().transform.position = new Vector3(6f, Y + 0.05f, 0);
         return Build.Add<MapGamePlay>(m, "_Left", new EdgeCollider2D[0], "_Right", new EdgeCollider2D[0], "_Direction", new[] { edge },
             "_Ground", ground, "pointStart", start, "pointEnd", end).gameObject;
     }
@@ -229,7 +232,7 @@ public static class BattleScene
         GameObject pets = Build.Obj("Pets");
         Transform hud = Build.Obj("HUD").transform;
         Transform stand = Build.Obj("pointStand").transform, jumpOut = Build.Obj("posDojump").transform;
-        stand.position = new Vector3(-3f, -2f, 0);
+        stand.position = new Vector3(-3f, Y, 0);
         jumpOut.position = new Vector3(-4f, 5f, 0);
 
         tk2dCamera[] cams = new tk2dCamera[4];

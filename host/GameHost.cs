@@ -95,12 +95,31 @@ public static class GameHost
         return "";
     }
 
+    // the stick is held until `joy 0 0`: like a real joystick it tells the player every frame
+    class Stick : MonoBehaviour
+    {
+        public Vector2 dir;
+        public GameObject player;
+
+        void Update()
+        {
+            if (player) player.SendMessage("OnMoveJoy", dir);
+        }
+    }
+
     static string Joy(float x, float y)
     {
         GameObject p = GameObject.FindGameObjectWithTag("Player");
         if (p == null || p.GetComponent<PlayerController>() == null) return "no player here";
+        GameObject held = GameObject.Find("[joystick]");
+        if (held != null) UnityEngine.Object.Destroy(held);
         if (x == 0 && y == 0) p.SendMessage("OnStopPlayer");
-        else p.SendMessage("OnMoveJoy", new Vector2(x, y));
+        else
+        {
+            Stick stick = new GameObject("[joystick]").AddComponent<Stick>();
+            stick.dir = new Vector2(x, y);
+            stick.player = p;
+        }
         Engine.Run(0.1f);
         return "";
     }
@@ -136,7 +155,7 @@ public static class GameHost
             tk2dBaseSprite s = go.GetComponent<tk2dBaseSprite>();
             string what = (t != null && !string.IsNullOrEmpty(t.shownText) ? " \"" + t.shownText.Replace("\n", " ") + "\"" : "")
                 + (s != null && !string.IsNullOrEmpty(s.spriteName) ? " [" + s.spriteName + "]" : "");
-            if (go.name != "[DOTween]") sb.Append(Path(go)).Append(what).Append('\n');
+            if (!go.name.StartsWith("[")) sb.Append(Path(go)).Append(what).Append('\n');
         }
         return sb.ToString();
     }

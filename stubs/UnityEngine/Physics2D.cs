@@ -106,7 +106,7 @@ namespace UnityEngine
         const float Gravity = -9.81f;
         const float Eps = 0.001f;
 
-        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        static HashSet<(Collider2D, Collider2D, bool)> contacts = new HashSet<(Collider2D, Collider2D, bool)>();
 
         struct Box
         {
@@ -202,8 +202,8 @@ namespace UnityEngine
                 foreach (Box b in blockers)
                 {
                     if (!(a.minX + dx < b.maxX - Eps && b.minX < a.maxX + dx - Eps)) continue;
-                    if (!up && a.minY >= b.maxY - Eps && a.minY + dy < b.maxY) { dy = b.maxY - a.minY; rb.velocity.y = 0; }
-                    else if (up && a.maxY <= b.minY + Eps && a.maxY + dy > b.minY) { dy = b.minY - a.maxY; rb.velocity.y = 0; }
+                    if (!up && a.minY >= b.maxY - Eps && a.minY + dy < b.maxY + Eps) { dy = b.maxY - a.minY; rb.velocity.y = 0; }
+                    else if (up && a.maxY <= b.minY + Eps && a.maxY + dy > b.minY - Eps) { dy = b.minY - a.maxY; rb.velocity.y = 0; }
                 }
 
             if (dx != 0 || dy != 0) rb.transform.position += new Vector3(dx, dy, 0);
@@ -213,8 +213,8 @@ namespace UnityEngine
         {
             var boxes = new List<Box>();
             foreach (Collider2D c in all) boxes.Add(new Box(c));
-            var now = new HashSet<(Collider2D, Collider2D)>();
-            var fresh = new List<(Collider2D, Collider2D)>();
+            var now = new HashSet<(Collider2D, Collider2D, bool)>();
+            var fresh = new List<(Collider2D, Collider2D, bool)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
@@ -224,15 +224,15 @@ namespace UnityEngine
                     if (!a.isTrigger && !b.isTrigger && !Dynamic(ra) && !Dynamic(rb)) continue;
                     Box p = boxes[i], q = boxes[j];
                     if (p.minX > q.maxX + Eps || q.minX > p.maxX + Eps || p.minY > q.maxY + Eps || q.minY > p.maxY + Eps) continue;
-                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a);
+                    // a collider that turns into a trigger while touching makes a new contact, as in Unity
+                    var key = a.GetInstanceID() < b.GetInstanceID() ? (a, b, a.isTrigger || b.isTrigger) : (b, a, a.isTrigger || b.isTrigger);
                     now.Add(key);
                     if (!contacts.Contains(key)) fresh.Add(key);
                 }
             contacts = now;
 
-            foreach ((Collider2D a, Collider2D b) in fresh)
+            foreach ((Collider2D a, Collider2D b, bool trigger) in fresh)
             {
-                bool trigger = a.isTrigger || b.isTrigger;
                 Send(a, b, trigger);
                 Send(b, a, trigger);
             }
