@@ -112,7 +112,11 @@ public static class GameHost
         GameObject p = GameObject.FindGameObjectWithTag("Player");
         if (p == null || p.GetComponent<PlayerController>() == null) return "no player here";
         GameObject held = GameObject.Find("[joystick]");
-        if (held != null) UnityEngine.Object.Destroy(held);
+        if (held != null)
+        {
+            held.SetActive(false);
+            UnityEngine.Object.Destroy(held);
+        }
         if (x == 0 && y == 0) p.SendMessage("OnStopPlayer");
         else
         {
