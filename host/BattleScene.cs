@@ -85,8 +85,18 @@ public static class BattleScene
             c.AddComponent<CompleteStage>();
             return c;
         });
-        P("SystemWin", () => Build.Add<SystemWinController>("SystemWin", null).gameObject);
-        P("SystemLose", () => Build.Add<SystemLoseController>("SystemLose", null).gameObject);
+        P("SystemWin", () =>
+        {
+            SystemWinController win = Build.Add<SystemWinController>("SystemWin", null);
+            Build.Buttons(win, "BtnNext", "OnclickNext", "btnRePlay", "OnclickReplay");
+            return win.gameObject;
+        });
+        P("SystemLose", () =>
+        {
+            SystemLoseController lose = Build.Add<SystemLoseController>("SystemLose", null);
+            Build.Buttons(lose, "btnreplay", "OnclickReplay");
+            return lose.gameObject;
+        });
         P("SystemPause", () => Build.Add<SystemPauseController>("SystemPause", null).gameObject);
         P("Black", () => Build.Add<Black>("Black", null).gameObject);
         P("TutoGamePlay", () => Build.Add<TutorialGamePlay>("TutoGamePlay", null).gameObject);
@@ -200,7 +210,7 @@ public static class BattleScene
     static GameObject Map(int stage, int way)
     {
         GameObject m = Build.Obj("Normal-" + stage + "-" + way);
-        BoxCollider2D ground = Solid("Ground", m.transform, -5f, Y, 15.5f, 1f, "Ground");
+        BoxCollider2D ground = Solid("Ground", m.transform, -5.5f, Y, 16.5f, 1f, "Platform");
         GameObject plat = Solid("Platform", m.transform, way == 1 ? 4f : 1f, 0f, 3f, 0.3f, "Platform").gameObject;
         if (way == 1)
             Build.Add<PlatformMove>(plat, "type", 0);
@@ -217,11 +227,17 @@ public static class BattleScene
             "_Ground", ground, "pointStart", start, "pointEnd", end).gameObject;
     }
 
-    static GameObject Tappable(string name, Transform parent)
+    // a button that the code locks by switching its collider off: a tap of its method only gets through while it is on
+    static GameObject Tappable(string name, Transform parent, GameObject target = null, string method = null, int index = -1)
     {
         GameObject go = Build.Obj(name, parent);
         go.AddComponent<tk2dSprite>();
         go.AddComponent<BoxCollider>();
+        if (target == null) return go;
+        tk2dUIItem item = go.AddComponent<tk2dUIItem>();
+        item.sendMessageTarget = target;
+        item.SendMessageOnClickMethodName = method;
+        if (index >= 0) go.AddComponent<IndexController>().index = index;
         return go;
     }
 
@@ -248,7 +264,7 @@ public static class BattleScene
         GameObject joy = Build.Obj("Joystick", hud), pause = Build.Obj("Pause", hud);
         UIGamePlayController uigp = Build.Add<UIGamePlayController>(ui, "pointMid", mid, "sysJoytick", joy, "Pause", pause, "PetS", pets.transform,
             "_Player", player.transform, "pointStand", stand, "_cloud", L("Battle/Cloud"), "tk2Camera", cams,
-            "spriteZoom", Tappable("Zoom", hud).GetComponent<tk2dSprite>());
+            "spriteZoom", Tappable("Zoom", hud, ui, "OnclickZoom").GetComponent<tk2dSprite>());
         Build.Add<SkillMapController>(Tappable("SkillMap", hud), "_UIGamePlay", uigp);
 
         // the hero: feet at its position, a body box, the head and foot triggers that let it jump up through platforms
@@ -268,7 +284,7 @@ public static class BattleScene
         sa.skeletonDataAsset = heroes[0];
         tk2dSprite[] icons = new tk2dSprite[4];
         for (int i = 0; i < 4; i++)
-            icons[i] = Tappable("SkillIcon" + i, hud).GetComponent<tk2dSprite>();
+            icons[i] = Tappable("SkillIcon" + i, hud, player, "OnclickSkill", i).GetComponent<tk2dSprite>();
         GameObject joyAN = Build.Obj("JoytickAN", hud);
         joyAN.AddComponent<UnityEngine.UI.Image>();
         GameObject combo = Build.Add<ComBoController>("Combo", hud).gameObject;
@@ -277,7 +293,7 @@ public static class BattleScene
         Box(pets, 0.5f, 0.5f, 0.25f, true);
         PlayerController p = Build.Add<PlayerController>(player, "skeletonAnimationHead", sa, "skedata", heroes, "_UIGamePlay", uigp, "Pets", pc,
             "equip", Build.Add<EquipmentController>(player, "typeCha", 0), "rigi", rb, "spriteIConSkill", icons,
-            "BGBoy", Tappable("BGBoy", hud), "BGGirl", Tappable("BGGirl", hud), "JoytickAN", joyAN, "combo", combo.GetComponent<ComBoController>(),
+            "BGBoy", Tappable("BGBoy", hud, player, "OnclickChangePlayer"), "BGGirl", Tappable("BGGirl", hud, player, "OnclickChangePlayer"), "JoytickAN", joyAN, "combo", combo.GetComponent<ComBoController>(),
             "posDojump", jumpOut, "EffChange", L("Battle/Effect"), "EffByAttack", L("Battle/Effect"), "EffJump", L("Battle/Effect"),
             "bloodNormal", L("Battle/PlayerBlood"), "tmC", L("Battle/CoinText"),
             "bulletGirl", L("Battle/BulletGirl"), "bulletSkill1Girl", L("Battle/FireBall"), "bulletSkill2Girl", L("Battle/EffSkill2Girl"),

@@ -73,9 +73,12 @@ public static class GameHost
         if (go == null) return "no active object named " + obj;
         Collider box = go.GetComponent<Collider>();
         if (box != null && !box.enabled) return obj + " can't be tapped now (locked)";
+        // the scene's button for this method (and index), when it has one, must be shown and not locked
         tk2dUIItem[] buttons = Engine.SceneObjects.Select(b => b.GetComponent<tk2dUIItem>())
-            .Where(b => b != null && b.sendMessageTarget == go && b.SendMessageOnClickMethodName == method).ToArray();
-        if (buttons.Length > 0 && !buttons.Any(b => b.gameObject.activeInHierarchy)) return "the " + method + " button is not shown";
+            .Where(b => b != null && b.sendMessageTarget == go && b.SendMessageOnClickMethodName == method
+                && (index == null || b.GetComponent<IndexController>() == null || b.GetComponent<IndexController>().index.ToString() == index)).ToArray();
+        if (buttons.Length > 0 && !buttons.Any(b => b.gameObject.activeInHierarchy && (b.GetComponent<Collider>() == null || b.GetComponent<Collider>().enabled)))
+            return "the " + method + " button is not shown or locked now";
         if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             return obj + " has no method " + method;
         if (index == null)

@@ -389,7 +389,7 @@ public class EnemyController : MonoBehaviour
         }
         // % chance of each nameDrop entry; items and jewel-ups only on stages 0..49, ingredients only on 50..55 (as ItemDrop/JewelDrop read them)
         int s = GameManager.stage;
-        int[] chance = { s < 50 ? (isBoss || GameManager.Tutorial == 0 && GameManager.Enemy.Count == 1 ? 100 : 3) : 0, 8, 8, 3, 3, s < 50 ? 5 : 0, s < 50 ? (isBoss ? 30 : 1) : 0, 4, s < 50 ? 0 : 8 };
+        int[] chance = { s < 50 ? (isBoss || GameManager.Tutorial == 0 && GameManager.Enemy.FindAll(e => e && !e.GetComponent<EnemyController>().isDie).Count == 0 ? 100 : 3) : 0, 8, 8, 3, 3, s < 50 ? 5 : 0, s < 50 ? (isBoss ? 30 : 1) : 0, 4, s < 50 ? 0 : 8 };
         for (int i = 0; i < chance.Length; i++)
         {
             if (Random.Range(0, 100) < chance[i])
