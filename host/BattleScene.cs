@@ -142,7 +142,7 @@ public static class BattleScene
 
     static SkeletonAnimation Skeleton(GameObject owner, string anim, bool loop)
     {
-        SkeletonAnimation s = Build.Obj("Skeleton", owner.transform).AddComponent<SkeletonAnimation>();
+        SkeletonAnimation s = Build.Obj("Skeleton", owner == null ? null : owner.transform).AddComponent<SkeletonAnimation>();
         s._animationName = anim;
         s.loop = loop;
         return s;
@@ -243,8 +243,11 @@ public static class BattleScene
 
     static void Scene()
     {
+        // the hero's skeleton is updated before the hero's script, so a finished attack is seen before the next tap
+        SkeletonAnimation sa = Skeleton(null, "waiting", true);
         GameObject ui = Build.Obj("UIGamePlay", null, "UIGamePlay");
         GameObject player = Build.Obj("Player", null, "Player");
+        sa.transform.SetParent(player.transform, false);
         GameObject pets = Build.Obj("Pets");
         Transform hud = Build.Obj("HUD").transform;
         Transform stand = Build.Obj("pointStand").transform, jumpOut = Build.Obj("posDojump").transform;
@@ -280,7 +283,6 @@ public static class BattleScene
         }
         player.AddComponent<SkeletonGhost>();
         SkeletonDataAsset[] heroes = { new SkeletonDataAsset { name = "Boy" }, new SkeletonDataAsset { name = "Girl" } };
-        SkeletonAnimation sa = Skeleton(player, "waiting", true);
         sa.skeletonDataAsset = heroes[0];
         tk2dSprite[] icons = new tk2dSprite[4];
         for (int i = 0; i < 4; i++)
