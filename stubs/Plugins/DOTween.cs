@@ -18,12 +18,7 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear,
-        InSine, OutSine, InOutSine,
-        InQuad, OutQuad, InOutQuad,
-        InCubic, OutCubic, InOutCubic,
-        InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce
+        Linear, OutQuad, InBack, InOutBack, OutBounce
     }
 
     public enum LoopType { Restart, Yoyo }
@@ -132,25 +127,13 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.InSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
-                case Ease.OutSine: return MathF.Sin(t * MathF.PI / 2f);
-                case Ease.InOutSine: return -(MathF.Cos(MathF.PI * t) - 1f) / 2f;
-                case Ease.InQuad: return t * t;
-                case Ease.Unset:
                 case Ease.OutQuad: return 1f - (1f - t) * (1f - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - MathF.Pow(-2f * t + 2f, 2f) / 2f;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1f - MathF.Pow(1f - t, 3f);
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - MathF.Pow(-2f * t + 2f, 3f) / 2f;
                 case Ease.InBack: return C3 * t * t * t - C1 * t * t;
-                case Ease.OutBack: return 1f + C3 * MathF.Pow(t - 1f, 3f) + C1 * MathF.Pow(t - 1f, 2f);
                 case Ease.InOutBack:
                     return t < 0.5f
                         ? MathF.Pow(2f * t, 2f) * ((C2 + 1f) * 2f * t - C2) / 2f
                         : (MathF.Pow(2f * t - 2f, 2f) * ((C2 + 1f) * (2f * t - 2f) + C2) + 2f) / 2f;
-                case Ease.InBounce: return 1f - OutBounce(1f - t);
                 case Ease.OutBounce: return OutBounce(t);
-                case Ease.InOutBounce: return t < 0.5f ? (1f - OutBounce(1f - 2f * t)) / 2f : (1f + OutBounce(2f * t - 1f)) / 2f;
                 default: return t;
             }
         }

@@ -43,6 +43,5 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_enabled && gameObject.activeInHierarchy;
     }
 }

@@ -1,6 +1,6 @@
 // Stand-ins for small Unity engine types: Debug (console output), TextAsset (HOST: TextAsset(string text)),
 // AssetBundle (named only), LayerMask.NameToLayer (the project's fixed layer table) and the Inspector attributes
-// SerializeField, HideInInspector and Header.
+// SerializeField.
 using System;
 using System.Collections.Generic;
 
@@ -36,14 +36,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
-    }
 }
