@@ -29,6 +29,15 @@ public static class BattleScene
             P("Enemy/" + id, () => Enemy(id));
         }
         P("Enemy/EnemyEnter", () => Hit("EnemyEnter", 5, 0, 0, 0));
+        // the enemies' attacks: the half-circle's box is switched on by its art's "attack" event
+        P("Enemy/HitEffect", () => Hit("HitEffect", 10, 1f, 1.2f, 0.6f));
+        P("Enemy/Shield", () => Hit("Shield", 1, 1f, 1.2f, 0.6f));
+        P("Enemy/HalfCircle", () =>
+        {
+            GameObject h = Hit("HalfCircle", 2, 1f, 1.2f, 0.6f);
+            h.GetComponent<BoxCollider2D>().enabled = false;
+            return h;
+        });
         P("Enemy/Blood", () => Pop("Blood", 0, ""));
         P("Miss", () => Pop("Miss", 4, "Miss"));
         P("EffBuffHP", () => Hit("EffBuffHP", 5, 0, 0, 0));
@@ -264,7 +273,10 @@ public static class BattleScene
         }
         Transform mid = Build.Obj("pointMid", cams[1].transform).transform;
         mid.localPosition = new Vector3(0, 0, 10f);
-        GameObject joy = Build.Obj("Joystick", hud), pause = Build.Obj("Pause", hud);
+        // the joystick's panel holds the attack and jump buttons; the game hides it and Pause
+        GameObject joy = Build.Obj("Joystick", hud), pause = Tappable("Pause", hud, ui, "OnclickPause");
+        Tappable("Attack", joy.transform, player, "OnclickAttack");
+        Tappable("Jump", joy.transform, player, "OnclickJump");
         UIGamePlayController uigp = Build.Add<UIGamePlayController>(ui, "pointMid", mid, "sysJoytick", joy, "Pause", pause, "PetS", pets.transform,
             "_Player", player.transform, "pointStand", stand, "_cloud", L("Battle/Cloud"), "tk2Camera", cams,
             "spriteZoom", Tappable("Zoom", hud, ui, "OnclickZoom").GetComponent<tk2dSprite>());
@@ -301,6 +313,9 @@ public static class BattleScene
             "bulletGirl", L("Battle/BulletGirl"), "bulletSkill1Girl", L("Battle/FireBall"), "bulletSkill2Girl", L("Battle/EffSkill2Girl"),
             "bulletSkill3Girl", L("Battle/IcePillar"), "bulletSkill4Girl", L("Battle/EffSkill4Girl"), "bulletSkill1Boy", L("Battle/EffSkill1Boy"),
             "bulletSkill2Boy", L("Battle/EffSkill2Boy"), "bulletSkill3Boy", L("Battle/EffSkill3Boy"), "bulletSkill4Boy", L("Battle/Tornado"));
+        // shown by the game only when needed
+        foreach (string f in new[] { "iconHp", "iconDmg", "iconMana", "BGMoBoy", "BGMoGirl", "BGMO", "Joytick", "Thumb" })
+            ((GameObject)Build.Get(p, f)).SetActive(false);
         Build.Set(pc, "Player", p);
         Build.Fill(pc);
     }

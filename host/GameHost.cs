@@ -81,6 +81,9 @@ public static class GameHost
             return "the " + method + " button is not shown or locked now";
         if (!go.GetComponents<MonoBehaviour>().Any(m => m.GetType().GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic) != null))
             return obj + " has no method " + method;
+        // a touch lands on the frame where the tapped one's animation ends only by rare chance: that frame passes first
+        Spine.Unity.SkeletonAnimation sa = go.GetComponentInChildren<Spine.Unity.SkeletonAnimation>();
+        if (sa != null && sa.state.EndsWithin(Engine.FixedDelta * Time.timeScale * sa.timeScale)) Engine.Step();
         if (index == null)
         {
             go.SendMessage(method, null, SendMessageOptions.DontRequireReceiver);
@@ -114,6 +117,7 @@ public static class GameHost
     {
         GameObject p = GameObject.FindGameObjectWithTag("Player");
         if (p == null || p.GetComponent<PlayerController>() == null) return "no player here";
+        if ((x != 0 || y != 0) && Find("Joystick") == null) return "the joystick is not shown now";
         GameObject held = GameObject.Find("[joystick]");
         if (held != null)
         {

@@ -18,6 +18,8 @@ public class EnemyController : MonoBehaviour
     GameObject eff;
     PlayerController player;
 
+    // the attack's effect, as CompleteAnim types 10, 1 and 2 hit the hero they touch
+    string[] nameAttack = { "HitEffect", "Shield", "HalfCircle" };
     string[] nameDrop = { "Item", "Hp", "Mana", "Candy", "Slender", "JewelUp", "JewelUpMax", "JewelCraft", "IJewel" };
 
     void Awake()
@@ -149,7 +151,9 @@ public class EnemyController : MonoBehaviour
         if (!hasHit && !isDie && stunTime <= 0 && Player() != null && InReach(0.5f))
         {
             hasHit = true;
-            player.get_HitEnemy(atk, typeAttack);
+            CompleteAnim hit = (Instantiate(Resources.Load("Enemy/" + nameAttack[id % 3]), player.transform.position, Quaternion.identity) as GameObject).GetComponent<CompleteAnim>();
+            hit.atkPhy = atk;
+            hit.typeene = typeAttack;
         }
     }
 

@@ -779,7 +779,7 @@ public class UIGamePlayController : MonoBehaviour
 		systemWin.transform.localScale = Vector3.one;
 		if (crrstage < 50)
 			crrstage++;
-		if (crrstage > GameManager.key_stage && crrstage <= 50)
+		if (crrstage > GameManager.key_stage && GameManager.stage < 50)
 			GameManager.key_stage = crrstage;
 		if (GameManager.Tutorial == 0)
 			GameManager.Tutorial = 1;

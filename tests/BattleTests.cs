@@ -90,12 +90,13 @@ public class BattleTests
     [Fact]
     public void StartingAStageBuildsItsMapSpawnsItsEnemiesAndArmsTheHeroes()
     {
-        Fight.To(6, 20, () => { GameManager.itemSupport[0] = 2; GameManager.itemSupport[1] = 1; GameManager.itemSupport[2] = 1; });
+        Fight.To(6, 20, () => { GameManager.itemSupport[0] = 2; GameManager.itemSupport[2] = 1; });
         Assert.Equal("Stage 1-7", Fight.Text("textMeshStage"));
         Assert.True(Fight.Shown("Normal-6-0"));
         Assert.Equal(new Vector3(-3, -2.1f, 0), Fight.At);
         Assert.Equal((5760, 870), (Fight.Hp, Fight.Mana));
         Assert.Equal(new[] { 1, 0, 0 }, GameManager.itemSupport);
+        Assert.Equal((true, false), (Fight.Shown("iconHp"), Fight.Shown("iconDmg")));
         Assert.True(GameManager.isMSGamePlay);
         Play.Do("wait 2");
         Assert.Equal(new[] { "Enemy0(Clone)", "Enemy1(Clone)", "Enemy2(Clone)" }, GameManager.Enemy.Take(3).Select(e => e.name));
@@ -116,6 +117,13 @@ public class BattleTests
         Play.Do("tap Player OnclickJump", "wait 0.1", "tap Player OnclickJump", "wait 2");
         Assert.Equal("Platform", GameHost.Find("Player").transform.parent.tag);
         Assert.True(Fight.At.y > -1);
+
+        // stunned while walking, he stops on the ground
+        Fight.To(0);
+        Play.Do("joy 1 0", "wait 2");
+        Fight.Hero.Sock();
+        Play.Do("wait 1.5");
+        Assert.InRange(Fight.At.x, 8f, 9f);
     }
 
     [Fact]
@@ -144,8 +152,7 @@ public class BattleTests
     public void SkillsSpendManaCoolDownHitAndLevelUpByUse()
     {
         Fight.To(0, 20, () => { GameManager.levelSkillBoy[1] = 1; GameManager.expLevelSkillBoy[1] = 19; GameManager.levelSkillBoy[5] = 1; });
-        Fight.Await(() => GameManager.Enemy.Any(e => Mathf.Abs(e.transform.position.x - Fight.At.x) < 1.5f));
-        Play.Do("tap Player OnclickSkill 0", "anim Player attack", "wait 1");
+        Play.Do("wait 1.4", "tap Player OnclickSkill 0", "anim Player attack", "wait 1");
         Assert.Equal((285, 2, 0), (Fight.Mana, GameManager.levelSkillBoy[1], GameManager.expLevelSkillBoy[1]));
         Assert.True(GameManager.countEnemy > 0);
         Play.Do("tap Player OnclickSkill 0", "tap Player OnclickSkill 3");
@@ -184,7 +191,7 @@ public class BattleTests
     {
         Fight.To(0, 1);
         Fight.Await(() => Fight.Hp < 600);
-        Assert.True(Fight.Popped("PlayerBlood", "29"));
+        Assert.True(Fight.Popped("PlayerBlood", "29") && Fight.Shown("HitEffect"));
 
         Fight.To(51, 10, () => GameManager.IJewelBoy[15] = 332);
         Fight.Await(() => Fight.Shown("Miss"));
@@ -196,7 +203,12 @@ public class BattleTests
     [Fact]
     public void AKillCountsGivesExpToLevelUpAndDropsCoinsThatComeToTheHero()
     {
-        Fight.To(0, 20, () => GameManager.Exp = GameManager.maxExp[19] - 10);
+        Fight.To(0, 20, () =>
+        {
+            GameManager.Exp = GameManager.maxExp[19] - 10;
+            DataController.PetBags.Add(InfoPet.Create(0, 0, 3, 0, 0, 1, 1));
+            GameManager.indexItemBoy[6] = 0;
+        });
         Fight.Swing(() => GameManager.countEnemy > 0);
         int k = GameManager.countEnemy;
         Assert.Equal((21, 21, 10 * k - 10, k), (GameManager.lvBoy, GameManager.lvGirl, GameManager.Exp, GameManager.progressMision[10]));
@@ -205,6 +217,11 @@ public class BattleTests
         Play.Do("wait 7");
         Assert.InRange(GameManager.totalCoin, 5 * k, 20 * k);
         Assert.Equal(GameManager.totalCoin.ToString(), Fight.Text("textMeshCoin"));
+        // the auto-loot pet fetches an upgrade stone for the stones, not the gems
+        int stones = GameManager.numberJewelUP[0], gems = GameManager.JewelCraft.Sum();
+        Object.Instantiate(Resources.Load("Drop/JewelUp"), new Vector3(8, -1, 0), Quaternion.identity);
+        Play.Do("wait 6");
+        Assert.Equal((stones + 1, gems), (GameManager.numberJewelUP[0], GameManager.JewelCraft.Sum()));
     }
 
     [Fact]
@@ -261,6 +278,9 @@ public class BattleTests
         Fight.Swing(() => Fight.Shown("NextStage"));
         Fight.Through();
         Assert.Equal(("Endless - Floor 2", 1), (Fight.Text("textMeshStage"), GameManager.layer));
+        Play.Find<UIGamePlayController>("UIGamePlay").Win();
+        Play.Do("wait 5");
+        Assert.Equal((true, 0), (Fight.Shown("SystemWin"), GameManager.key_stage));
     }
 
     [Fact]
@@ -295,6 +315,8 @@ public class BattleTests
     {
         Fight.To(0, 1, () => GameManager.Tutorial = 0);
         Assert.Equal((true, true, false, false), (Fight.Shown("TutoGamePlay"), Fight.Shown("_handTutDialog"), Fight.Shown("Joystick"), Fight.Shown("Pause")));
+        Assert.Contains("not shown", Play.Do("tap UIGamePlay OnclickPause", "tap Player OnclickAttack"));
+        Assert.Null(GameHost.Find("SystemPause"));
         Play.Do("wait 4");
         Assert.Equal((false, true, 0), (Fight.Shown("TutoGamePlay"), Fight.Shown("Joystick"), GameManager.Enemy.Count));
         Play.Do("wait 2.5");

@@ -93,6 +93,15 @@ namespace Spine
             }
         }
 
+        // HOST: whether a pass of track 0 ends within the next delta, the frame on which a touch lands only by rare chance.
+        public bool EndsWithin(float delta)
+        {
+            TrackEntry e = GetCurrent(0);
+            if (e == null) return false;
+            if (e.Loop) return (int)((e.Time + delta + Epsilon) / e.EndTime) > (int)((e.Time + Epsilon) / e.EndTime);
+            return e.Time < e.EndTime - Epsilon && e.Time + delta >= e.EndTime - Epsilon;
+        }
+
         // HOST: fires the event the animation's art would raise.
         public void RaiseEvent(string name)
         {

@@ -105,6 +105,7 @@ namespace UnityEngine
     {
         const float Gravity = -9.81f;
         const float Eps = 0.001f;
+        const float Friction = 0.4f; // Unity's default material
 
         static HashSet<(Collider2D, Collider2D, bool)> contacts = new HashSet<(Collider2D, Collider2D, bool)>();
 
@@ -188,7 +189,7 @@ namespace UnityEngine
         {
             rb.velocity.y += Gravity * rb.gravityScale * dt;
             float dx = rb.velocity.x * dt, dy = rb.velocity.y * dt;
-            bool up = dy > 0;
+            bool up = dy > 0, ground = false;
 
             foreach (Box a in own)
                 foreach (Box b in blockers)
@@ -202,11 +203,13 @@ namespace UnityEngine
                 foreach (Box b in blockers)
                 {
                     if (!(a.minX + dx < b.maxX - Eps && b.minX < a.maxX + dx - Eps)) continue;
-                    if (!up && a.minY >= b.maxY - Eps && a.minY + dy < b.maxY + Eps) { dy = b.maxY - a.minY; rb.velocity.y = 0; }
+                    if (!up && a.minY >= b.maxY - Eps && a.minY + dy < b.maxY + Eps) { dy = b.maxY - a.minY; rb.velocity.y = 0; ground = true; }
                     else if (up && a.maxY <= b.minY + Eps && a.maxY + dy > b.minY - Eps) { dy = b.minY - a.maxY; rb.velocity.y = 0; }
                 }
 
             if (dx != 0 || dy != 0) rb.transform.position += new Vector3(dx, dy, 0);
+            // a body resting on the ground slows down
+            if (ground) rb.velocity.x -= Math.Sign(rb.velocity.x) * Math.Min(Math.Abs(rb.velocity.x), Friction * -Gravity * rb.gravityScale * dt);
         }
 
         static void DetectContacts(List<Collider2D> all, Dictionary<Collider2D, Rigidbody2D> body)
