@@ -21,16 +21,8 @@ public class BagJewelController : MonoBehaviour
 
     void Start()
     {
-        itemSelect.BagJewel = gameObject;
-        for (int i = 0; i < jewels.Length; i++)
-            jewels[i].bagjewel = gameObject;
         for (int i = 0; i < jewelEquiped.Length; i++)
-        {
-            jewelEquiped[i].bagjewel = gameObject;
             jewelEquiped[i].idBox = i;
-        }
-        for (int i = 0; i < jewelIncrease.Length; i++)
-            jewelIncrease[i].bagjewel = gameObject;
         Setbtn(0);
         ShowItems();
         Refresh();

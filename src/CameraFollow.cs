@@ -13,10 +13,6 @@ public class CameraFollow : MonoBehaviour
     void Start()
     {
         posCamera = transform.position;
-        if (target == null)
-        {
-            target = GameObject.FindGameObjectWithTag("Player").transform;
-        }
     }
 
     void Update()

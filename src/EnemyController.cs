@@ -24,10 +24,6 @@ public class EnemyController : MonoBehaviour
 
     void Awake()
     {
-        if (skeletonAnimation == null)
-        {
-            skeletonAnimation = GetComponentInChildren<SkeletonAnimation>();
-        }
         int s = GameManager.stage;
         level = s < 50 ? s : (s == 50 ? 5 + GameManager.layer : (s - 51) * 10 + GameManager.layer / 2);
         hpMax = (300 + level * 220 + id * 20) * (isBoss ? 6 : 1);

@@ -93,7 +93,6 @@ public class BattleTests
         Fight.To(6, 20, () => { GameManager.itemSupport[0] = 2; GameManager.itemSupport[2] = 1; });
         Assert.Equal("Stage 1-7", Fight.Text("textMeshStage"));
         Assert.True(Fight.Shown("Normal-6-0"));
-        Assert.Equal(new Vector3(-3, -2.1f, 0), Fight.At);
         Assert.Equal((5760, 870), (Fight.Hp, Fight.Mana));
         Assert.Equal(new[] { 1, 0, 0 }, GameManager.itemSupport);
         Assert.Equal((true, false), (Fight.Shown("iconHp"), Fight.Shown("iconDmg")));

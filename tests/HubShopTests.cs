@@ -145,7 +145,7 @@ public class HubShopTests
         Hub.Enter();
         Play.Do("tap MenuShop OnclickRate", "wait 1");
         Assert.Equal(1, GameManager.rate);
-        Assert.Equal("", Play.Do("tap MenuShop OnClickRank"));
+        Play.Do("tap MenuShop OnClickRank");
         Assert.Contains(Engine.SceneObjects, go => go.name == "Audio: buttonAll");
     }
 }

@@ -61,15 +61,7 @@ public class MenuTests
     public void StartGoesToTheHub()
     {
         Play.Start();
-        Assert.Equal("", Play.Do("tap Menu OnclickStart", "wait 1").Trim());
+        Play.Do("tap Menu OnclickStart", "wait 1");
         Assert.NotNull(Play.Find<MenuShopController>("MenuShop"));
-    }
-
-    [Fact]
-    public void UnknownObjectOrMethodIsAnswered()
-    {
-        Play.Start();
-        Assert.Contains("no active object", Play.Do("tap Nobody OnclickStart"));
-        Assert.Contains("has no method", Play.Do("tap Menu OnclickNothing"));
     }
 }

@@ -127,7 +127,7 @@ namespace Spine
     {
         public readonly SkeletonData data;
         public bool flipX;
-        public float r = 1f, g = 1f, b = 1f, a = 1f;
+        public float r = 1f, g = 1f, b = 1f;
 
         public Skeleton(SkeletonData data)
         {

@@ -95,12 +95,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         Playing = true;
     }
 
-    // HOST: the frame event the clip's art would trigger.
-    public void RaiseEvent(int frame)
-    {
-        if (CurrentClip != null && AnimationEventTriggered != null) AnimationEventTriggered(this, CurrentClip, frame);
-    }
-
     void Update()
     {
         if (!Playing) return;
@@ -115,16 +109,6 @@ public class tk2dUIItem : MonoBehaviour
 {
     public GameObject sendMessageTarget;
     public string SendMessageOnClickMethodName = "";
-
-    // HOST: a tap on the button. Returns false when it cannot be tapped (inactive, or its collider disabled).
-    public bool Click()
-    {
-        Collider col = GetComponent<Collider>();
-        if (!gameObject.activeInHierarchy || (col != null && !col.enabled)) return false;
-        if (sendMessageTarget != null && !string.IsNullOrEmpty(SendMessageOnClickMethodName))
-            sendMessageTarget.SendMessage(SendMessageOnClickMethodName, this, SendMessageOptions.DontRequireReceiver);
-        return true;
-    }
 }
 
 public class tk2dUIScrollbar : MonoBehaviour

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.AudioClip and UnityEngine.AudioSource (Unity engine). There is no sound here: a clip is a
-// name and a length (blank placeholder: 0.5 s); a source remembers the last clip it played (LastPlayed).
+// name and a length (blank placeholder: 0.5 s); a source plays nothing.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -19,17 +19,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool mute;
 
-        public string LastPlayed { get; private set; }
+        public void Play() { }
 
-        public void Play()
-        {
-            if (clip is null) return;
-            LastPlayed = clip.name;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-            if (!(oneShot is null)) LastPlayed = oneShot.name;
-        }
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 }

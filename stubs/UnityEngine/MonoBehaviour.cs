@@ -38,17 +38,6 @@ namespace UnityEngine
                 if (ReferenceEquals(co.owner, this) && ReferenceEquals(co.routine, routine)) Engine.Stop(co);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (!(routine is null) && ReferenceEquals(routine.owner, this)) Engine.Stop(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-                if (ReferenceEquals(co.owner, this)) Engine.Stop(co);
-        }
-
         public static void print(object message) => Debug.Log(message);
     }
 

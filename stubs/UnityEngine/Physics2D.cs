@@ -96,9 +96,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
-
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
@@ -145,9 +142,7 @@ namespace UnityEngine
                 if (!Slab(origin.y, d.y, b.minY - h.y, b.maxY + h.y, ref enter, ref exit)) continue;
                 if (enter >= bestT) continue;
                 bestT = enter;
-                Vector2 at = origin + d * enter;
                 best.collider = c;
-                best.point = new Vector2(Mathf.Clamp(at.x, b.minX, b.maxX), Mathf.Clamp(at.y, b.minY, b.maxY));
             }
             return best;
         }

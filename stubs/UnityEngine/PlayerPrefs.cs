@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.PlayerPrefs (Unity engine): int/float/string keys kept in one JSON file that outlives the
+// Stand-in for UnityEngine.PlayerPrefs (Unity engine): int/string keys kept in one JSON file that outlives the
 // process. HOST: FilePath (default: env SOULWARRIORS_PREFS, else ~/.soulwarriors/prefs.json). Read on first use,
 // written by Save() (Engine.Quit saves too).
 using System;
@@ -46,8 +46,6 @@ namespace UnityEngine
                 JsonElement root = doc.RootElement;
                 if (root.TryGetProperty("int", out JsonElement ints))
                     foreach (JsonProperty p in ints.EnumerateObject()) data[p.Name] = p.Value.GetInt32();
-                if (root.TryGetProperty("float", out JsonElement floats))
-                    foreach (JsonProperty p in floats.EnumerateObject()) data[p.Name] = p.Value.GetSingle();
                 if (root.TryGetProperty("string", out JsonElement strings))
                     foreach (JsonProperty p in strings.EnumerateObject()) data[p.Name] = p.Value.GetString();
             }
@@ -60,7 +58,7 @@ namespace UnityEngine
         public static void Save()
         {
             Dictionary<string, T> Of<T>() => Data.Where(kv => kv.Value is T).OrderBy(kv => kv.Key, StringComparer.Ordinal).ToDictionary(kv => kv.Key, kv => (T)kv.Value);
-            var file = new Dictionary<string, object> { ["int"] = Of<int>(), ["float"] = Of<float>(), ["string"] = Of<string>() };
+            var file = new Dictionary<string, object> { ["int"] = Of<int>(), ["string"] = Of<string>() };
             string dir = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(FilePath));
             Directory.CreateDirectory(dir);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(file, new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
@@ -71,10 +69,6 @@ namespace UnityEngine
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Data.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static void SetInt(string key, int value) => Data[key] = value;
-
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Data.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static void SetFloat(string key, float value) => Data[key] = value;
 
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Data.TryGetValue(key, out object v) && v is string s ? s : defaultValue;

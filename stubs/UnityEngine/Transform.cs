@@ -83,18 +83,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        // A direct child by name, or a path "Child/Grandchild".
-        public Transform Find(string n)
-        {
-            Transform t = this;
-            foreach (string part in n.Split('/'))
-            {
-                t = t.children.Find(c => c.gameObject.name == part);
-                if (t is null) return null;
-            }
-            return t;
-        }
-
         public void Translate(Vector3 translation) => position += Rotate(rotation.eulerAngles, translation);
 
         // This object and all below it, parents first.
