@@ -160,8 +160,11 @@ public static class GameHost
             if (!go.activeInHierarchy) continue;
             tk2dTextMesh t = go.GetComponent<tk2dTextMesh>();
             tk2dBaseSprite s = go.GetComponent<tk2dBaseSprite>();
+            tk2dSpriteAnimator a = go.GetComponent<tk2dSpriteAnimator>();
+            EquipmentController e = go.GetComponent<EquipmentController>();
             string what = (t != null && !string.IsNullOrEmpty(t.shownText) ? " \"" + t.shownText.Replace("\n", " ") + "\"" : "")
-                + (s != null && !string.IsNullOrEmpty(s.spriteName) ? " [" + s.spriteName + "]" : "");
+                + (s != null && !string.IsNullOrEmpty(s.spriteName) ? " [" + s.spriteName + "]" : "")
+                + (a != null && a.CurrentClip != null ? " (clip " + a.CurrentClip.name + ")" : "") + (e != null ? " (wears " + string.Join(", ", e.look) + ")" : "");
             if (!go.name.StartsWith("[")) sb.Append(Path(go)).Append(what).Append('\n');
         }
         return sb.ToString();

@@ -33,7 +33,7 @@ public static class HubScene
         SceneManager.RegisterScene("LoadingShop", Hub);
         SceneManager.RegisterScene("MenuShop", Hub);
 
-        Prefab("MenuShop/0", () => Build.Add<SkillController>("Skill", null));
+        Prefab("MenuShop/0", () => Build.Buttons(Build.Add<SkillController>("Skill", null), "btnBuySkillBoy", "OnclickBuySkillBoy", "btnBuySkillGirl", "OnclickBuySkillGirl"));
         Prefab("MenuShop/1", Missions);
         Prefab("MenuShop/2", () =>
         {
@@ -135,6 +135,7 @@ public static class HubScene
         GameObject box = Build.Obj("checkBox", bag.transform);
         BagController bc = Build.Add<BagController>(bag, "MenuShopCon", menu, "BoyandGirl", heroes, "checkBox", box, "check", Build.Obj("check", box.transform), "Item", Load("Hub/Item"),
             "ItemInUse", Load("Hub/ItemInUse"), "Pet", Load("Hub/Pet"), "PetInUse", Load("Hub/PetInUse"));
+        Build.Buttons(menu, "btnVIP", "OnclickVIP", "Gift", "OnclickGift");
         Build.Buttons(Build.Add<DialogInfomationController>(Off(Build.Obj("DialogInfo", bag.transform, "Info")), "systemBag", bc),
             "BtnEquip", "OnclickEquip", "BtnUnequip", "OnclickUnEquip", "systemSell", "OnclickSell", "btnUpgrade", "OnclickUpgradeItem");
         Build.Buttons(Build.Add<DialogPetController>(Off(Build.Obj("DialogPet", bag.transform, "InfoPet")), "systemBag", bc),
@@ -162,11 +163,21 @@ public static class HubScene
             buttons[i].AddComponent<tk2dSprite>();
             dots[i] = Dot("pointRed" + i, list.transform);
         }
-        Build.Buttons(Build.Add<MissionSystemController>(list, "btnMission", buttons, "pointRed", dots), "btnReceive", "OnclickReceive");
+        MissionSystemController achievements = Build.Buttons(Build.Add<MissionSystemController>(list, "btnMission", buttons, "pointRed", dots), "btnReceive", "OnclickReceive");
+        // each reward's sprite and count sit under its BonusItem
+        for (int i = 0; i < 3; i++)
+        {
+            achievements.spriteItem[i].transform.SetParent(achievements.BonusItem[i].transform, false);
+            achievements.textMeshNumberbonus[i].transform.SetParent(achievements.BonusItem[i].transform, false);
+        }
         GameObject daily = Build.Obj("Daily", root.transform);
         daily.SetActive(false);
-        return Build.Add<MissionController>(root, "systemMss", new[] { list, daily },
+        MissionController missions = Build.Add<MissionController>(root, "systemMss", new[] { list, daily },
             "pointRed", Dot("pointRed", root.transform), "pointRed1", Dot("pointRed1", root.transform));
+        // the first tab (achievements) opens selected
+        missions.btnMssON[1].SetActive(false);
+        missions.btnMssOFF[0].SetActive(false);
+        return missions;
     }
 
     static Component Shop()
@@ -195,6 +206,11 @@ public static class HubScene
             offers[i] = Build.Add<ItemRefresh>("ItemRefresh" + i, root.transform, "indexBuy", i, "itemRefresh", shop).gameObject;
         Build.Set(shop, "itemBN", offers);
         Build.Fill(shop);
+        for (int i = 0; i < 4; i++)
+        {
+            Build.Button(shop._btnBuys[i], offers[i], "OnclickBtnBuy");
+            shop._btnSoldOut[i].SetActive(false);
+        }
         return shop;
     }
 }

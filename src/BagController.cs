@@ -388,7 +388,7 @@ public class BagController:MonoBehaviour {
     public void setTextInfoPlayer() {
         hp=0;attackPhy=0;armorPhy=0;crit=0;mana=0;attackmagic=0;armormagic=0;dodge=0;
         IncreaseatkPhy=0;Increasehp=0;IncreasearmorPhy=0;Increasemana=0;Increaseatkmagic=0;
-        Increasearmormagic=0;Increasedodge=0;lifeSteal=0;
+        Increasearmormagic=0;Increasedodge=0;IncreaseCrit=0;lifeSteal=0;
         for(int i=0;i<4;i++) {
             ItemJewel[i]=-1;
         }

@@ -71,11 +71,7 @@ public class BagJewelController : MonoBehaviour
             if (box[i] != -1)
                 jewelEquiped[i].SetInfo(box[i]);
         }
-        MenuShopController menu = MenuShopCon.GetComponent<MenuShopController>();
-        menu.textMeshcoin.text = GameManager.totalCoin.ToString();
-        menu.textMeshcoin.Commit();
-        menu.textMeshDiamond.text = GameManager.totalDiamon.ToString();
-        menu.textMeshDiamond.Commit();
+        MenuShopCon.GetComponent<MenuShopController>().setTextInfoBoyGirl();
     }
 
     int[] GetJewels()

@@ -25,7 +25,7 @@ public class InappController : MonoBehaviour
         {
             foreach (string productId in bought)
             {
-                if (IndexOf(sets, productId) >= 0)
+                if (productId == prefix + "set.vip")
                 {
                     Grant(productId);
                 }

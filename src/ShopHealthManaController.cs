@@ -26,8 +26,8 @@ public class ShopHealthManaController : MonoBehaviour
 
     void SettextPercent()
     {
-        GameManager.percentRecover = (int) (scroll.Value * 100);
-        textMeshPercent.text = ((int)(scroll.Value*100))+"%";
+        GameManager.percentRecover = Mathf.RoundToInt(scroll.Value * 100);
+        textMeshPercent.text = Mathf.RoundToInt(scroll.Value*100)+"%";
         textMeshPercent.Commit();
     }
 

@@ -77,7 +77,7 @@ public class HubBagTests
         string show = Play.Do("show");
         Assert.Contains("textMeshcoin \"1234\"", show);
         Assert.Contains("textMeshDiamond \"56\"", show);
-        Assert.Equal(new[] { 1500f, 150, 23, 0.5f, 700, 28, 75 }, new[] { GameManager.HpBoy, GameManager.AtkPhyBoy, GameManager.CritBoy, GameManager.BonusLifestealBoy,
+        Assert.Equal(new[] { 1500f, 160, 11, 0.5f, 600, 28, 79 }, new[] { GameManager.HpBoy, GameManager.AtkPhyBoy, GameManager.CritBoy, GameManager.BonusLifestealBoy,
             GameManager.HpGirl, GameManager.DefPhyGirl, GameManager.DefMGGirl });
         Assert.NotNull(GameHost.Find("pointRed"));
         GameManager.receiveMision[19] = 1;
@@ -109,10 +109,10 @@ public class HubBagTests
         Assert.Equal(-1, GameManager.indexItemBoy[0]);
         Play.Do("tap " + Hub.Icon(sword) + " OnclickItem", "tap DialogInfo OnclickEquip");
         Assert.Equal(sword.ItemID, GameManager.indexItemBoy[0]);
-        Assert.Equal("150", Hub.Shown("TexhMeshInfoPlayer1"));
+        Assert.Equal("160", Hub.Shown("TexhMeshInfoPlayer1"));
         Play.Do("tap ItemInUse OnclickMyseft", "tap DialogInfo OnclickUpgradeItem");
-        Assert.Equal((2, 33, 500), (sword.Information.levelUpgrade, sword.Information.attackphy, GameManager.totalCoin));
-        Assert.Equal("153", Hub.Shown("TexhMeshInfoPlayer1"));
+        Assert.Equal((2, 44, 500), (sword.Information.levelUpgrade, sword.Information.attackphy, GameManager.totalCoin));
+        Assert.Equal("164", Hub.Shown("TexhMeshInfoPlayer1"));
         Play.Do("tap DialogInfo OnclickUpgradeItem");
         Assert.Equal(2, sword.Information.levelUpgrade);
         Play.Do("tap DialogInfo OnclickUnEquip");
@@ -139,6 +139,7 @@ public class HubBagTests
         Assert.Equal((1, 1, 10), (fox.levelID, fox.isAuto, GameManager.totalDiamon));
         Play.Do("tap DialogPet OnclickUnEquip");
         Assert.Equal((-1, 0), (GameManager.indexItemBoy[6], fox.isUse));
+        Assert.Equal(10f, GameManager.CritBoy);
 
         Play.Do("tap Pet#2 OnclickMyseft", "tap DialogPet OnclickUpgrade", "tap DialogPet OnclickUpgradePet", "tap DialogPet OnclickUpAuto");
         Assert.Equal((0, 0, 10), (angel.levelID, angel.isAuto, GameManager.totalDiamon));
@@ -165,6 +166,6 @@ public class HubBagTests
         Play.Do("tap JewelEquiped0 OnclickJewel");
         Assert.Equal((1, -1), (GameManager.JewelCraft[2], sword.Information.jewel1));
         Play.Do("tap JewelIncrease0 OnclickJewel");
-        Assert.Equal((0, 1), (GameManager.numberJewelIncrease[0], GameManager.IJewelBoy[0]));
+        Assert.Equal((0, 1, 650f), (GameManager.numberJewelIncrease[0], GameManager.IJewelBoy[0], GameManager.HpBoy));
     }
 }

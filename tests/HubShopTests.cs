@@ -11,6 +11,7 @@ public class HubShopTests
         GameManager.totalCoin = 22000;
         Hub.Enter();
         Play.Do("tap MenuShop OnclickBtnLower 4", "wait 0.5");
+        Assert.False(Play.Find<SystemItemRefreshController>("SystemItemRefresh")._btnSoldOut[1].activeSelf);
         ItemController offer = DataController.ItemRefresh[0];
         Assert.Equal(4, DataController.ItemRefresh.Count);
         Assert.Equal(offer.Information.name, Play.Find<ItemRefresh>("ItemRefresh0").textmeshName.shownText);
@@ -19,6 +20,7 @@ public class HubShopTests
         Assert.Equal(offer.Information.name, DataController.ItemBags.Single().Information.name);
         Assert.Equal(1, GameManager.itemRefresh[0]);
         Assert.True(Play.Find<SystemItemRefreshController>("SystemItemRefresh")._btnSoldOut[0].activeSelf);
+        Assert.Contains("not shown", Play.Do("tap ItemRefresh0 OnclickBtnBuy"));
 
         Play.Do("tap SystemItemRefresh Onclickrefresh");
         Assert.Equal(2000 - offer.Information.priceBuy, GameManager.totalCoin);
@@ -51,6 +53,8 @@ public class HubShopTests
         Assert.Equal((600, 18550, 0, 102), (GameManager.totalbottleHealth, GameManager.totalCoin, GameManager.totalbottleMana, GameManager.totalDiamon));
         Assert.Equal(50, GameManager.percentRecover);
         Assert.Equal("50%", Play.Find<ShopHealthManaController>("ShopHealthMana").textMeshPercent.shownText);
+        Play.Do("drag scroll 0.59");
+        Assert.Equal((59, "59%"), (GameManager.percentRecover, Play.Find<ShopHealthManaController>("ShopHealthMana").textMeshPercent.shownText));
     }
 
     [Fact]
@@ -63,6 +67,7 @@ public class HubShopTests
         SkillController skill = Play.Find<SkillController>("Skill");
         Assert.Equal((1, 3000), (GameManager.levelSkillBoy[1], GameManager.totalCoin));
         Assert.False(skill.btnBuySkillBoy[1].activeSelf);
+        Assert.Contains("not shown", Play.Do("tap Skill OnclickBuySkillBoy 1"));
         Assert.Equal("0 / 20", skill.textMeshProgressSkillBoy[1].shownText);
         Play.Do("tap Skill OnclickBtnAll 1", "tap Skill OnclickBuySkillGirl 0", "tap Skill OnclickBuySkillGirl 1");
         Assert.True(skill.systemSkill[1].activeSelf && !skill.systemSkill[0].activeSelf);
@@ -77,6 +82,7 @@ public class HubShopTests
         GameManager.key_stage = 10;
         Hub.Enter();
         Play.Do("tap MenuShop OnclickBtnLower 1", "wait 0.5", "tap Achievements OnclickMission 19");
+        Assert.False(Play.Find<MissionController>("Missions").btnMssOFF[0].activeSelf);
         MissionSystemController list = Play.Find<MissionSystemController>("Achievements");
         Assert.True(list.btnReceive.activeSelf);
         Play.Do("tap Achievements OnclickReceive");
@@ -125,11 +131,12 @@ public class HubShopTests
             Store.SetPaidForTests(true);
             Play.Do("tap ShopDiamon OnclickBuyDiamon 0");
             Assert.Equal(60, GameManager.totalDiamon);
-            Play.Do("tap SpecialShop OnclickBtnAll 2", "tap Bundle2 OnclickBuy", "tap Bundle2 OnclickClose", "wait 0.5");
+            Play.Do("tap SpecialShop OnclickBtnAll 2", "tap Bundle2 OnclickBuy", "tap Bundle2 RestorePurrchase", "tap Bundle2 OnclickClose", "wait 0.5");
             Assert.Equal((110, 12000, 4), (GameManager.totalDiamon, GameManager.totalbottleMana, DataController.PetBags.Single().typePet));
             Play.Do("tap MenuShop OnclickVIP", "tap SystemVIP OnclickBuy", "wait 0.5");
             Assert.Equal((true, 200000, 310), (GameManager.isVIP, GameManager.totalCoin, GameManager.totalDiamon));
             Assert.Null(GameHost.Find("btnVIP"));
+            Assert.Contains("not shown", Play.Do("tap MenuShop OnclickVIP"));
             Assert.Null(GameHost.Find("SystemVIP"));
         }
         finally
