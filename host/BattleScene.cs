@@ -243,9 +243,7 @@ public static class BattleScene
         go.AddComponent<tk2dSprite>();
         go.AddComponent<BoxCollider>();
         if (target == null) return go;
-        tk2dUIItem item = go.AddComponent<tk2dUIItem>();
-        item.sendMessageTarget = target;
-        item.SendMessageOnClickMethodName = method;
+        Build.Button(go, target, method);
         if (index >= 0) go.AddComponent<IndexController>().index = index;
         return go;
     }
