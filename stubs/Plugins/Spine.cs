@@ -82,11 +82,11 @@ namespace Spine
                 entry.Time += delta;
                 if (entry.Loop)
                 {
-                    int passes = (int)((entry.Time + Epsilon) / entry.EndTime);
-                    for (int n = (int)((last + Epsilon) / entry.EndTime) + 1; n <= passes && tracks[i] == entry; n++)
+                    int passes = Passes(entry, entry.Time);
+                    for (int n = Passes(entry, last) + 1; n <= passes && tracks[i] == entry; n++)
                         if (Complete != null) Complete(this, i, n);
                 }
-                else if (last < entry.EndTime - Epsilon && entry.Time >= entry.EndTime - Epsilon)
+                else if (Passes(entry, last) == 0 && Passes(entry, entry.Time) > 0)
                 {
                     if (Complete != null) Complete(this, i, 1);
                 }
@@ -98,8 +98,14 @@ namespace Spine
         {
             TrackEntry e = GetCurrent(0);
             if (e == null) return false;
-            if (e.Loop) return (int)((e.Time + delta + Epsilon) / e.EndTime) > (int)((e.Time + Epsilon) / e.EndTime);
-            return e.Time < e.EndTime - Epsilon && e.Time + delta >= e.EndTime - Epsilon;
+            int done = Passes(e, e.Time);
+            return Passes(e, e.Time + delta) > done && (e.Loop || done == 0);
+        }
+
+        // Passes of the entry finished by time t.
+        static int Passes(TrackEntry e, float t)
+        {
+            return (int)((t + Epsilon) / e.EndTime);
         }
 
         // HOST: fires the event the animation's art would raise.
