@@ -169,6 +169,7 @@ public class SystemItemRefreshController : MonoBehaviour {
 			for (int i = 0; i < GameManager.itemRefresh.Length; i++) {
 				GameManager.itemRefresh [i] = 0;
 			}
+			RefreshUI ();
 		} else {
 			MenuShopCon.GetComponent<MenuShopController> ().ChangeColortextCoin ();
 		}

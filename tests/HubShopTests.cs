@@ -8,7 +8,7 @@ public class HubShopTests
     public void RefreshShopOffersFourItemsSellsOneAndRerollsForCoins()
     {
         Hub.New();
-        GameManager.totalCoin = 22000;
+        GameManager.totalCoin = 24000;
         Hub.Enter();
         Play.Do("tap MenuShop OnclickBtnLower 4", "wait 0.5");
         Assert.False(Play.Find<SystemItemRefreshController>("SystemItemRefresh")._btnSoldOut[1].activeSelf);
@@ -16,19 +16,23 @@ public class HubShopTests
         Assert.Equal(4, DataController.ItemRefresh.Count);
         Assert.Equal(offer.Information.name, Play.Find<ItemRefresh>("ItemRefresh0").textmeshName.shownText);
         Play.Do("tap ItemRefresh0 OnclickBtnBuy");
-        Assert.Equal(22000 - offer.Information.priceBuy, GameManager.totalCoin);
+        Assert.Equal(24000 - offer.Information.priceBuy, GameManager.totalCoin);
         Assert.Equal(offer.Information.name, DataController.ItemBags.Single().Information.name);
         Assert.Equal(1, GameManager.itemRefresh[0]);
         Assert.True(Play.Find<SystemItemRefreshController>("SystemItemRefresh")._btnSoldOut[0].activeSelf);
         Assert.Contains("not shown", Play.Do("tap ItemRefresh0 OnclickBtnBuy"));
 
         Play.Do("tap SystemItemRefresh Onclickrefresh");
-        Assert.Equal(2000 - offer.Information.priceBuy, GameManager.totalCoin);
+        Assert.Equal(4000 - offer.Information.priceBuy, GameManager.totalCoin);
         Assert.DoesNotContain(offer, DataController.ItemRefresh);
         Assert.Equal(0, GameManager.itemRefresh[0]);
         ItemController second = DataController.ItemRefresh[0];
+        Play.Do("tap ItemRefresh0 OnclickBtnBuy");
+        Assert.Equal(4000 - offer.Information.priceBuy - second.Information.priceBuy, GameManager.totalCoin);
+        Assert.Equal(second.Information.name, DataController.ItemBags[1].Information.name);
         Play.Do("tap SystemItemRefresh Onclickrefresh");
         Assert.Same(second, DataController.ItemRefresh[0]);
+        Assert.Equal(0f, Play.Find<MenuShopController>("MenuShop").textMeshcoin.color.g);
     }
 
     [Fact]
