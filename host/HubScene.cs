@@ -203,7 +203,12 @@ public static class HubScene
         SystemItemRefreshController shop = root.AddComponent<SystemItemRefreshController>();
         GameObject[] offers = new GameObject[4];
         for (int i = 0; i < 4; i++)
-            offers[i] = Build.Add<ItemRefresh>("ItemRefresh" + i, root.transform, "indexBuy", i, "itemRefresh", shop).gameObject;
+        {
+            ItemRefresh offer = Build.Add<ItemRefresh>("ItemRefresh" + i, root.transform, "indexBuy", i, "itemRefresh", shop);
+            // each stat's value sits on its label, so hiding the label hides the row
+            for (int j = 0; j < offer.textMeshInfo.Length; j++) offer.textMeshInfoTrust[j].transform.SetParent(offer.textMeshInfo[j].transform, false);
+            offers[i] = offer.gameObject;
+        }
         Build.Set(shop, "itemBN", offers);
         Build.Fill(shop);
         for (int i = 0; i < 4; i++)

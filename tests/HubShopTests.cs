@@ -8,6 +8,7 @@ public class HubShopTests
     public void RefreshShopOffersFourItemsSellsOneAndRerollsForCoins()
     {
         Hub.New();
+        Random.InitState(7);
         GameManager.totalCoin = 24000;
         Hub.Enter();
         Play.Do("tap MenuShop OnclickBtnLower 4", "wait 0.5");
@@ -26,6 +27,9 @@ public class HubShopTests
         Assert.Equal(4000 - offer.Information.priceBuy, GameManager.totalCoin);
         Assert.DoesNotContain(offer, DataController.ItemRefresh);
         Assert.Equal(0, GameManager.itemRefresh[0]);
+        foreach (ItemRefresh shown in Enumerable.Range(0, 4).Select(i => Play.Find<ItemRefresh>("ItemRefresh" + i)))
+            for (int j = 0; j < 5; j++)
+                Assert.Equal(shown.textMeshInfo[j].gameObject.activeSelf, shown.textMeshInfoTrust[j].gameObject.activeInHierarchy);
         ItemController second = DataController.ItemRefresh[0];
         Play.Do("tap ItemRefresh0 OnclickBtnBuy");
         Assert.Equal(4000 - offer.Information.priceBuy - second.Information.priceBuy, GameManager.totalCoin);
