@@ -343,7 +343,7 @@ public class BagController:MonoBehaviour {
             }
         }
         for(int i=0;i<DataController.PetBags.Count;i++) {
-            if(countPageItem>1&&i<20*countPageItem) {
+            if(countPageItem>1&&i<20*(countPageItem-1)) {
                 if(DataController.PetBags[i].isUse==1)
                     countPetInUse++;
                 else
@@ -361,7 +361,7 @@ public class BagController:MonoBehaviour {
             }
         }
         //---hien thi lai
-        for(int j=UseItemshow;j<DataController.PetBags.Count;j++) {
+        for(int j=count+countPetInUse;j<DataController.PetBags.Count;j++) {
             if(DataController.PetBags[j].isUse==0&&count<20*countPageItem) {
                 GameObject item=Instantiate(Pet,BoxRight[count-(countPageItem-1)*20].transform.position,Quaternion.identity)as GameObject;
                 item.transform.parent=BoxRight[count-(countPageItem-1)*20].transform;
@@ -482,13 +482,14 @@ public class BagController:MonoBehaviour {
                 crrCrit=crit+10+GameManager.IJewelBoy[6]*2+GameManager.IJewelBoy[14]*6;
             crrdodge=dodge+6+GameManager.IJewelBoy[7]+GameManager.IJewelBoy[15]*3;
 
-            crratkPhy+=crrarmormagic*IncreaseatkPhy/100;
-            crratkmagic+=crrarmormagic*Increaseatkmagic/100;
+            crratkPhy+=crratkPhy*IncreaseatkPhy/100;
+            crratkmagic+=crratkmagic*Increaseatkmagic/100;
             crrarmormagic+=crrarmormagic*Increasearmormagic/100;
             crrarmorPhy+=crrarmorPhy*IncreasearmorPhy/100;
             crrCrit+=(int)(crrCrit*IncreaseCrit/100);
             crrHp+=(int)(crrHp*Increasehp/100);
-            crrdodge+=(int)(crrdodge*Increasehp/100);
+            crrdodge+=(int)(crrdodge*Increasedodge/100);
+            crrmana+=crrmana*Increasemana/100;
 
             GameManager.HpBoy=crrHp;GameManager.ManaBoy=crrmana;GameManager.AtkPhyBoy=crratkPhy;GameManager.DefPhyBoy=crrarmorPhy;
             GameManager.AtkMGBoy=crratkmagic;GameManager.DefMGBoy=crrarmormagic;GameManager.DodgeBoy=crrdodge;GameManager.CritBoy=crrCrit;
@@ -573,13 +574,14 @@ public class BagController:MonoBehaviour {
             crrarmormagic=armormagic+(GameManager.lvGirl-1)*12+55+GameManager.IJewelGirl[5]*2+GameManager.IJewelGirl[13]*6;
             crrCrit=crit+6+GameManager.IJewelGirl[6]*2+GameManager.IJewelGirl[14]*6;
             crrdodge=dodge+10+GameManager.IJewelGirl[7]+GameManager.IJewelGirl[15]*3;
-            crratkPhy+=crrarmormagic*IncreaseatkPhy/100;
-            crratkmagic+=crrarmormagic*Increaseatkmagic/100;
+            crratkPhy+=crratkPhy*IncreaseatkPhy/100;
+            crratkmagic+=crratkmagic*Increaseatkmagic/100;
             crrarmormagic+=crrarmormagic*Increasearmormagic/100;
             crrarmorPhy+=crrarmorPhy*IncreasearmorPhy/100;
             crrCrit+=(int)(crrCrit*IncreaseCrit/100);
             crrHp+=(int)(crrHp*Increasehp/100);
-            crrdodge+=(int)(crrdodge*Increasehp/100);
+            crrdodge+=(int)(crrdodge*Increasedodge/100);
+            crrmana+=crrmana*Increasemana/100;
             GameManager.HpGirl=crrHp;GameManager.ManaGirl=crrmana;GameManager.AtkPhyGirl=crratkPhy;GameManager.DefPhyGirl=crrarmorPhy;
             GameManager.AtkMGGirl=crratkmagic;GameManager.DefMGGirl=crrarmormagic;GameManager.DodgeGirl=crrdodge;GameManager.CritGirl=crrCrit;
             GameManager.BonusLifestealGirl=lifeSteal;

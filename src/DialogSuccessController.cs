@@ -77,7 +77,9 @@ public class DialogSuccessController : MonoBehaviour
         "Tăng 15% thủ ",
         "Tăng 15% máu",
         "Tăng 15% choáng quái vật",
-        "Tăng 15% chí mạng"
+        "Tăng 15% chí mạng",
+        "Tăng 15% tỉ lệ đóng băng quái vật",
+        "Tăng 15% tỉ lệ dính độc quái vật"
     };
 
     string[] desPetEN =
@@ -85,7 +87,9 @@ public class DialogSuccessController : MonoBehaviour
         "Increase 15% defense",
         "Increase 15% health",
         "Increase 15% stun rate",
-        "Increase 15% critical chance"
+        "Increase 15% critical chance",
+        "Increase 15% chance to freeze",
+        "Increase 15% chance to poison"
     };
 
     string[] nameSpriteCoin =

@@ -599,13 +599,14 @@ public class MenuShopController : MonoBehaviour
 			crrCrit = crit + 10f + (float)GameManager.IJewelBoy[6] * 2f + (float)GameManager.IJewelBoy[14] * 6f;
 		}
 		crrdodge = dodge + 6 + GameManager.IJewelBoy[7] + GameManager.IJewelBoy[15] * 3;
-		crratkPhy += crrarmormagic * IncreaseatkPhy / 100;
-		crratkmagic += crrarmormagic * Increaseatkmagic / 100;
+		crratkPhy += crratkPhy * IncreaseatkPhy / 100;
+		crratkmagic += crratkmagic * Increaseatkmagic / 100;
 		crrarmormagic += crrarmormagic * Increasearmormagic / 100;
 		crrarmorPhy += crrarmorPhy * IncreasearmorPhy / 100;
 		crrCrit += (int)(crrCrit * IncreaseCrit / 100f);
 		crrHp += (int)(crrHp * Increasehp / 100f);
-		crrdodge += (int)(crrdodge * Increasehp / 100f);
+		crrdodge += (int)(crrdodge * Increasedodge / 100f);
+		crrmana += crrmana * Increasemana / 100;
 		GameManager.HpBoy = crrHp;
 		GameManager.ManaBoy = crrmana;
 		GameManager.AtkPhyBoy = crratkPhy;
@@ -742,13 +743,14 @@ public class MenuShopController : MonoBehaviour
 		crrarmormagic = armormagic + (GameManager.lvGirl - 1) * 12 + 55 + GameManager.IJewelGirl[5] * 2 + GameManager.IJewelGirl[13] * 6;
 		crrCrit = crit + 6f + (float)GameManager.IJewelGirl[6] * 2f + (float)GameManager.IJewelGirl[14] * 6f;
 		crrdodge = dodge + 10 + GameManager.IJewelGirl[7] + GameManager.IJewelGirl[15] * 3;
-		crratkPhy += crrarmormagic * IncreaseatkPhy / 100;
-		crratkmagic += crrarmormagic * Increaseatkmagic / 100;
+		crratkPhy += crratkPhy * IncreaseatkPhy / 100;
+		crratkmagic += crratkmagic * Increaseatkmagic / 100;
 		crrarmormagic += crrarmormagic * Increasearmormagic / 100;
 		crrarmorPhy += crrarmorPhy * IncreasearmorPhy / 100;
 		crrCrit += (int)(crrCrit * IncreaseCrit / 100f);
 		crrHp += (int)(crrHp * Increasehp / 100f);
-		crrdodge += (int)(crrdodge * Increasehp / 100f);
+		crrdodge += (int)(crrdodge * Increasedodge / 100f);
+		crrmana += crrmana * Increasemana / 100;
 		GameManager.HpGirl = crrHp;
 		GameManager.ManaGirl = crrmana;
 		GameManager.AtkPhyGirl = crratkPhy;

@@ -86,12 +86,12 @@ public class PetsController : MonoBehaviour
         if (isRight)
         {
             transform.position = Vector3.MoveTowards(transform.position, Player.transform.position - new Vector3(1f,-1.5f,0f), 3f * Time.deltaTime);
-            transform.localScale = new Vector3(1, 1, 1);
+            transform.localScale = new Vector3(-1, 1, 1);
         }
         else
         {
             transform.position = Vector3.MoveTowards(transform.position, Player.transform.position + new Vector3(1f, 1.5f, 0f), 3f * Time.deltaTime);
-            transform.localScale = new Vector3(-1, 1, 1);
+            transform.localScale = new Vector3(1, 1, 1);
         }
         isMove = true;
     }

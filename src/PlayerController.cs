@@ -237,7 +237,8 @@ public class PlayerController : MonoBehaviour
                 clipExp.ClipRect = new Rect(-1 + ((float)GameManager.Exp / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
                 SetTextLevelBoyGirl();
             }
-            clipExp.ClipRect = new Rect(clipExp.ClipRect.x + ((float)EXP / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
+            else
+                clipExp.ClipRect = new Rect(clipExp.ClipRect.x + ((float)EXP / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
         }
         else
         {
@@ -942,6 +943,7 @@ public class PlayerController : MonoBehaviour
                             bullet.GetComponent<BulletController>().isright = 0;
                             bullet.GetComponent<BulletController>().isCrit = havecrit;
                             bullet.GetComponent<BulletController>().atkMagic = atkMagic;
+                            bullet.GetComponent<BulletController>().atkPhy = atkPhy;
                             if (GameManager.levelSkillGirl[1] > 0)
                             {
                                 bullet.GetComponent<BulletController>().atkMagic = atkMagic +160+(GameManager.levelSkillGirl[1])*40;
@@ -1459,6 +1461,7 @@ public class PlayerController : MonoBehaviour
                 isHurt = false;
                 isJump = false;
                 isSkill = false;
+                isPoison = false;
                 health = 0;
                 if (isBoy)
                 {
@@ -1554,7 +1557,7 @@ public class PlayerController : MonoBehaviour
                     currentManaMaxPlayer = manaMaxBoy;
                     clipHealth.ClipRect = new Rect(-1f + ((float)health / (float)currentHealthMaxPlayer), 0, 1, 1);
                     clipMana.ClipRect = new Rect(-1f + ((float)mana / (float)currentManaMaxPlayer), 0, 1, 1);
-                    clipTransform.ClipRect = new Rect(-1f + ((float)expTransform / (float)100), 0, 1, 1);
+                    clipTransform.ClipRect = new Rect(-1f + ((float)expTransform / (float)200), 0, 1, 1);
                     BGBoy.transform.DOLocalMoveX(0.7f, 1).SetEase(Ease.Linear);
                     BGBoy.transform.DOScale(1, 1).SetEase(Ease.Linear);
                     BGGirl.transform.DOLocalMoveX(3.6f, 1).SetEase(Ease.Linear);
@@ -1575,7 +1578,7 @@ public class PlayerController : MonoBehaviour
                     currentManaMaxPlayer = manaMaxGirl;
                     clipHealth.ClipRect = new Rect(-1 + (float)health / (float)currentHealthMaxPlayer, 0, 1, 1);
                     clipMana.ClipRect = new Rect(-1f + ((float)mana / (float)currentManaMaxPlayer), 0, 1, 1);
-                    clipTransform.ClipRect = new Rect(-1 + ((float)expTransform / (float)100), 0, 1, 1);
+                    clipTransform.ClipRect = new Rect(-1 + ((float)expTransform / (float)200), 0, 1, 1);
                     BGGirl.transform.DOLocalMoveX(0.7f, 1).SetEase(Ease.Linear);
                     BGGirl.transform.DOScale(1, 1).SetEase(Ease.Linear);
                     BGBoy.transform.DOLocalMoveX(3.6f, 1).SetEase(Ease.Linear);
@@ -1755,6 +1758,7 @@ public class PlayerController : MonoBehaviour
             if (GameManager.Enemy[i] == null)
             {
                 GameManager.Enemy.Remove(GameManager.Enemy[i]);
+                i--;
             }
             else
             {
@@ -2095,6 +2099,7 @@ public class PlayerController : MonoBehaviour
             {
                 clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + ((float)bs / (float)currentHealthMaxPlayer), 0, 1, 1);
             }
+            if (isBoy) healthBoy = health; else healthGirl = health;
         }
     }
     void SetClip()

@@ -200,6 +200,7 @@ public class SkillController : MonoBehaviour {
 			GameManager.totalCoin -= priceBuySkill[idb];
 			GameManager.levelSkillBoy[idb] = 1;
 			SetBtnBuyAndTextLevelSkill();
+			SetNameAnDesSkill();
 		}
 		else
 		{
@@ -219,6 +220,7 @@ public class SkillController : MonoBehaviour {
 			GameManager.totalCoin -= priceBuySkill[type];
 			GameManager.levelSkillGirl[type] = 1;
 			SetBtnBuyAndTextLevelSkill();
+			SetNameAnDesSkill();
 		}
 		else
 		{

@@ -700,7 +700,7 @@ public class UIGamePlayController : MonoBehaviour
 
 	private void CheckNextStageBonus(){
 		CancelInvoke ("CheckBonus");
-		if (isNext == false) {
+		if (isNext == false && countStage < 100) {
 			isNext = true;
 			CancelInvoke ("SBonus");
 			StartCoroutine (NextS ());
@@ -716,7 +716,7 @@ public class UIGamePlayController : MonoBehaviour
 
 	private void CheckNextEndless(){
 		CancelInvoke ("CheckEndLess");
-		if (isNext == false) {
+		if (isNext == false && countStage < 99) {
 			isNext = true;
 			CancelInvoke ("SEndLess");
 			StartCoroutine (NextS ());

@@ -166,6 +166,13 @@ public class BattleTests
         Assert.Equal(("Girl", 864), (Fight.Who, Fight.Mana));
         Play.Do("tap Player OnclickChangePlayer", "wait 2");
         Assert.Equal(("Boy", 435), (Fight.Who, Fight.Mana));
+
+        // the first death comes from a poison tick: the girl still takes over
+        Fight.To(0);
+        typeof(PlayerController).GetField("health", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Fight.Hero, 80f);
+        Fight.Hero.Poison();
+        Play.Do("wait 3");
+        Assert.Equal(("Girl", false), (Fight.Who, GameManager.isLose));
     }
 
     [Fact]
@@ -277,9 +284,16 @@ public class BattleTests
         Fight.Swing(() => Fight.Shown("NextStage"));
         Fight.Through();
         Assert.Equal(("Endless - Floor 2", 1), (Fight.Text("textMeshStage"), GameManager.layer));
-        Play.Find<UIGamePlayController>("UIGamePlay").Win();
+        // the last floor's two bosses win
+        typeof(UIGamePlayController).GetField("countStage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Play.Find<UIGamePlayController>("UIGamePlay"), 99);
+        Fight.Swing(() => Fight.Shown("Complete"));
         Play.Do("wait 5");
         Assert.Equal((true, 0), (Fight.Shown("SystemWin"), GameManager.key_stage));
+
+        // a saved tower at floor 100: clearing it wins and starts the tower again
+        Fight.To(51, 99, () => { GameManager.floorEndless[0] = 100; GameManager.IJewelBoy[10] = 2000; });
+        Fight.Swing(() => Fight.Shown("Complete"));
+        Assert.Equal((true, 1), (Fight.Shown("Complete"), GameManager.floorEndless[0]));
     }
 
     [Fact]

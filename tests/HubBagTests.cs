@@ -65,9 +65,12 @@ public class HubBagTests
         GameManager.totalCoin = 1234;
         GameManager.totalDiamon = 56;
         GameManager.key_stage = 10;
+        // gems: attack, dodge and mana percentages raise those stats (and each of the last three steals life)
         Hub.Wear(Hub.Own(0, 0, 0));
-        DataController.ItemBags[0].Information.jewel1 = 8;
+        (DataController.ItemBags[0].Information.jewel1, DataController.ItemBags[0].Information.jewel2, DataController.ItemBags[0].Information.jewel3) = (8, 6, 7);
         Hub.Wear(Hub.Own(2, 0, 1));
+        (DataController.ItemBags[1].Information.jewel1, DataController.ItemBags[1].Information.jewel2, DataController.ItemBags[1].Information.jewel3) = (5, 3, 4);
+        GameManager.IJewelBoy[15] = GameManager.IJewelGirl[15] = 100;
         InfoPet fox = Hub.Pet(3);
         fox.isUse = 1;
         GameManager.indexItemBoy[6] = fox.petID;
@@ -77,8 +80,15 @@ public class HubBagTests
         string show = Play.Do("show");
         Assert.Contains("textMeshcoin \"1234\"", show);
         Assert.Contains("textMeshDiamond \"56\"", show);
-        Assert.Equal(new[] { 1500f, 160, 11, 0.5f, 600, 28, 79 }, new[] { GameManager.HpBoy, GameManager.AtkPhyBoy, GameManager.CritBoy, GameManager.BonusLifestealBoy,
-            GameManager.HpGirl, GameManager.DefPhyGirl, GameManager.DefMGGirl });
+        Assert.Equal(new[] { 1500f, 164, 45, 154, 315, 11, 1.5f, 600, 28, 79, 144, 183, 316 }, new[] { GameManager.HpBoy, GameManager.AtkPhyBoy, GameManager.AtkMGBoy,
+            GameManager.ManaBoy, GameManager.DodgeBoy, GameManager.CritBoy, GameManager.BonusLifestealBoy,
+            GameManager.HpGirl, GameManager.DefPhyGirl, GameManager.DefMGGirl, GameManager.AtkMGGirl, GameManager.ManaGirl, GameManager.DodgeGirl });
+        // the bag works the same stats out for itself
+        Play.Do("tap MenuShop OnclickBag");
+        Assert.Equal(("164", "45", "154", "315"), (Hub.Shown("TexhMeshInfoPlayer1"), Hub.Shown("TexhMeshInfoPlayer5"), Hub.Shown("TexhMeshInfoPlayer4"), Hub.Shown("TexhMeshInfoPlayer7")));
+        Play.Do("tap Bag OnclickbtnBoyAndGirl 1");
+        Assert.Equal(("144", "183", "316"), (Hub.Shown("TexhMeshInfoPlayer5"), Hub.Shown("TexhMeshInfoPlayer4"), Hub.Shown("TexhMeshInfoPlayer7")));
+        Play.Do("tap Bag OnclickClose", "wait 1");
         Assert.NotNull(GameHost.Find("pointRed"));
         GameManager.receiveMision[19] = 1;
         Play.Do("wait 0.1");
@@ -146,6 +156,14 @@ public class HubBagTests
         Play.Do("tap DialogPet OnclickCloseBag", "tap DialogPet OnclickSell");
         Assert.Equal(10000, GameManager.totalCoin);
         Assert.Equal(new[] { fox }, DataController.PetBags);
+
+        // a bag of 25 pets and 15 items: the second page holds the last 5 pets and the items
+        Hub.New();
+        for (int i = 0; i < 25; i++) Hub.Pet(i % 4);
+        for (int i = 0; i < 15; i++) Hub.Own(1, 0, i % 2);
+        Hub.Enter();
+        Play.Do("tap MenuShop OnclickBag", "tap Bag OnclickBtnNextPage");
+        Assert.Equal((5, 15), (Engine.SceneObjects.Count(g => g.activeInHierarchy && g.name == "Pet(Clone)"), Engine.SceneObjects.Count(g => g.activeInHierarchy && g.name == "Item(Clone)")));
     }
 
     [Fact]
