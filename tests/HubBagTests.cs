@@ -163,7 +163,7 @@ public class HubBagTests
         for (int i = 0; i < 15; i++) Hub.Own(1, 0, i % 2);
         Hub.Enter();
         Play.Do("tap MenuShop OnclickBag", "tap Bag OnclickBtnNextPage");
-        Assert.Equal((5, 15), (Engine.SceneObjects.Count(g => g.activeInHierarchy && g.name == "Pet(Clone)"), Engine.SceneObjects.Count(g => g.activeInHierarchy && g.name == "Item(Clone)")));
+        Assert.Equal((5, 15), (Fight.Count("Pet"), Fight.Count("Item")));
     }
 
     [Fact]
