@@ -26,7 +26,7 @@ public class DataController : MonoBehaviour
         JSONArray arrWeapons = JSON.Parse(textAssetInstance.text)["weapon"].AsArray;
         for (int i = 0; i < arrWeapons.Count; i++)
         {
-            int index = 0;
+            int itemID = 0;
             int levelID = arrWeapons[i]["levelID"].AsInt;
             int itemType = arrWeapons[i]["itemType"].AsInt;
             int TypeCha = arrWeapons[i]["TypeCha"].AsInt;
@@ -61,17 +61,17 @@ public class DataController : MonoBehaviour
             int armormagicPlus = arrWeapons[i]["iarmormagic"].AsInt;
             int dodgePlus = arrWeapons[i]["idodge"].AsInt;
 
-            int id = 1;
-            int cost = coinCost;
-            int maxLevel = 0; 
-            int plusDame = -1;
-            int countDownSpeed = -1;
-            int dameWorld = -1;
-            int healDefault = -1;
+            int levelUpgrade = 1;
+            int priceUpgrade = coinCost;
+            int countBoxJewel = 0; 
+            int jewel1 = -1;
+            int jewel2 = -1;
+            int jewel3 = -1;
+            int jewel4 = -1;
 
-            Info info = Info.Create(id, hp, attackphy, armorphy, crit, mana, attackmagic, armormagic, dodge, coinCost, priceSell, levelWear, cost, priceBuy, nameW, maxLevel, plusDame, countDownSpeed, dameWorld, healDefault);
+            Info info = Info.Create(levelUpgrade, hp, attackphy, armorphy, crit, mana, attackmagic, armormagic, dodge, coinCost, priceSell, levelWear, priceUpgrade, priceBuy, nameW, countBoxJewel, jewel1, jewel2, jewel3, jewel4);
 
-            Items.Add(ItemController.Create(index, levelID, itemType, TypeCha, info, isUse, posList, hpPlus, attackphyPlus, armorphyPlus, critPlus, manaPlus, attackmagicPlus, armormagicPlus, dodgePlus));
+            Items.Add(ItemController.Create(itemID, levelID, itemType, TypeCha, info, isUse, posList, hpPlus, attackphyPlus, armorphyPlus, critPlus, manaPlus, attackmagicPlus, armormagicPlus, dodgePlus));
         }
     }
 
