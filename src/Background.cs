@@ -54,9 +54,9 @@ public class Background : MonoBehaviour
         else
         {
             GameManager.stage = 51 + this.idMap;
-            GameObject gameObject = (UnityEngine.Object.Instantiate(Resources.Load("SelectStage/Battle")) as GameObject);
-            gameObject.transform.parent = this.pointMid;
-            gameObject.transform.localPosition = Vector3.zero;
+            GameObject battle = (UnityEngine.Object.Instantiate(Resources.Load("SelectStage/Battle")) as GameObject);
+            battle.transform.parent = this.pointMid;
+            battle.transform.localPosition = Vector3.zero;
         }
     }
 

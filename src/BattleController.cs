@@ -63,10 +63,10 @@ public class BattleController : MonoBehaviour
         {
             if (i < 8)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.spriteBonus);
-                gameObject.transform.parent = this.board.transform;
-                gameObject.transform.localPosition = new Vector3(-2.45f + 0.7f * i, -0.8f, 0f);
-                gameObject.GetComponent<tk2dSprite>().SetSprite(GameManager.nameSpritebonus[GameManager.DataBonusStage[this.crrstg][i]]);
+                GameObject bonus = UnityEngine.Object.Instantiate<GameObject>(this.spriteBonus);
+                bonus.transform.parent = this.board.transform;
+                bonus.transform.localPosition = new Vector3(-2.45f + 0.7f * i, -0.8f, 0f);
+                bonus.GetComponent<tk2dSprite>().SetSprite(GameManager.nameSpritebonus[GameManager.DataBonusStage[this.crrstg][i]]);
             }
         }
         if (GameManager.Tutorial == 0)

@@ -26,10 +26,10 @@ public class SelectStageController : MonoBehaviour
 
     private void InstanceBackgound()
     {
-        GameObject gameObject = (UnityEngine.Object.Instantiate(Resources.Load("SelectStage/" + GameManager.idMap)) as GameObject);
-        gameObject.transform.parent = this.parentBG.transform;
-        gameObject.GetComponent<Background>().pointMid = this.pointMid;
-        gameObject.transform.localPosition = Vector3.zero;
+        GameObject background = (UnityEngine.Object.Instantiate(Resources.Load("SelectStage/" + GameManager.idMap)) as GameObject);
+        background.transform.parent = this.parentBG.transform;
+        background.GetComponent<Background>().pointMid = this.pointMid;
+        background.transform.localPosition = Vector3.zero;
     }
 
     private void OnclickBack()
