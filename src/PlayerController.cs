@@ -234,11 +234,11 @@ public class PlayerController : MonoBehaviour
                 GameManager.lvBoy++;
                 GameManager.lvGirl++;
                 levelUP();
-                clipExp.ClipRect = new Rect(-1 + ((float)GameManager.Exp / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
+                clipExp.ClipRect = new Rect(-1 + ((float)GameManager.Exp / GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
                 SetTextLevelBoyGirl();
             }
             else
-                clipExp.ClipRect = new Rect(clipExp.ClipRect.x + ((float)EXP / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
+                clipExp.ClipRect = new Rect(clipExp.ClipRect.x + ((float)EXP / GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
         }
         else
         {
@@ -562,7 +562,7 @@ public class PlayerController : MonoBehaviour
         }
         if (expTransform < 200)
         {
-            clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + ((float)a / (float)200), 0, 1, 1);
+            clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + ((float)a / 200), 0, 1, 1);
         }
         else
         {
@@ -1435,7 +1435,7 @@ public class PlayerController : MonoBehaviour
                         Invoke("EndFallDown", 2);
                     }
 
-                    clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x - ((float)damage / (float)currentHealthMaxPlayer), 0, 1, 1);
+                    clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x - (damage / currentHealthMaxPlayer), 0, 1, 1);
                     Instantiate(EffByAttack, transform.position + new Vector3(Random.Range(-0.3f, 0.3f), Random.Range(0.4f, 0.8f), 0),
                         Quaternion.Euler(0, 0, Random.Range(0, 180)));
                     if (damage > 0)
@@ -1555,9 +1555,9 @@ public class PlayerController : MonoBehaviour
                     expTransform = expTransformBoy;
                     currentHealthMaxPlayer = healthMaxBoy;
                     currentManaMaxPlayer = manaMaxBoy;
-                    clipHealth.ClipRect = new Rect(-1f + ((float)health / (float)currentHealthMaxPlayer), 0, 1, 1);
-                    clipMana.ClipRect = new Rect(-1f + ((float)mana / (float)currentManaMaxPlayer), 0, 1, 1);
-                    clipTransform.ClipRect = new Rect(-1f + ((float)expTransform / (float)200), 0, 1, 1);
+                    clipHealth.ClipRect = new Rect(-1f + (health / currentHealthMaxPlayer), 0, 1, 1);
+                    clipMana.ClipRect = new Rect(-1f + (mana / currentManaMaxPlayer), 0, 1, 1);
+                    clipTransform.ClipRect = new Rect(-1f + (expTransform / 200), 0, 1, 1);
                     BGBoy.transform.DOLocalMoveX(0.7f, 1).SetEase(Ease.Linear);
                     BGBoy.transform.DOScale(1, 1).SetEase(Ease.Linear);
                     BGGirl.transform.DOLocalMoveX(3.6f, 1).SetEase(Ease.Linear);
@@ -1576,9 +1576,9 @@ public class PlayerController : MonoBehaviour
                     expTransform = expTransformGirl;
                     currentHealthMaxPlayer = healthMaxGirl;
                     currentManaMaxPlayer = manaMaxGirl;
-                    clipHealth.ClipRect = new Rect(-1 + (float)health / (float)currentHealthMaxPlayer, 0, 1, 1);
-                    clipMana.ClipRect = new Rect(-1f + ((float)mana / (float)currentManaMaxPlayer), 0, 1, 1);
-                    clipTransform.ClipRect = new Rect(-1 + ((float)expTransform / (float)200), 0, 1, 1);
+                    clipHealth.ClipRect = new Rect(-1 + health / currentHealthMaxPlayer, 0, 1, 1);
+                    clipMana.ClipRect = new Rect(-1f + (mana / currentManaMaxPlayer), 0, 1, 1);
+                    clipTransform.ClipRect = new Rect(-1 + (expTransform / 200), 0, 1, 1);
                     BGGirl.transform.DOLocalMoveX(0.7f, 1).SetEase(Ease.Linear);
                     BGGirl.transform.DOScale(1, 1).SetEase(Ease.Linear);
                     BGBoy.transform.DOLocalMoveX(3.6f, 1).SetEase(Ease.Linear);
@@ -1814,7 +1814,7 @@ public class PlayerController : MonoBehaviour
                 healthGirl += bs;
             }
 
-            clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + ((float)bs / (float)currentHealthMaxPlayer), 0, 1, 1);
+            clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + (bs / currentHealthMaxPlayer), 0, 1, 1);
             GameObject goa = (GameObject)Instantiate(Resources.Load("EffBuffHP"), base.transform.position,Quaternion.identity);
             goa.transform.parent = base.transform;
         }
@@ -1864,7 +1864,7 @@ public class PlayerController : MonoBehaviour
             {
                 manaGirl += bs;
             }
-            clipMana.ClipRect = new Rect(clipMana.ClipRect.x + ((float)bs / (float)currentManaMaxPlayer), 0, 1, 1);
+            clipMana.ClipRect = new Rect(clipMana.ClipRect.x + (bs / currentManaMaxPlayer), 0, 1, 1);
         }
         else
         {
@@ -2097,7 +2097,7 @@ public class PlayerController : MonoBehaviour
             }
             else
             {
-                clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + ((float)bs / (float)currentHealthMaxPlayer), 0, 1, 1);
+                clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + (bs / currentHealthMaxPlayer), 0, 1, 1);
             }
             if (isBoy) healthBoy = health; else healthGirl = health;
         }
@@ -2106,7 +2106,7 @@ public class PlayerController : MonoBehaviour
     {
         if (GameManager.lvBoy < 100)
         {
-            clipExp.ClipRect = new Rect(-1 + ((float)GameManager.Exp / (float)GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
+            clipExp.ClipRect = new Rect(-1 + ((float)GameManager.Exp / GameManager.maxExp[GameManager.lvBoy - 1]), 0, 1, 1);
         }
         else
         {
@@ -2126,7 +2126,7 @@ public class PlayerController : MonoBehaviour
                 {
                     clipCoolDown[i].gameObject.SetActive(true);
                     spriteIConSkill[i].gameObject.GetComponent< BoxCollider>().enabled = false;
-                    clipCoolDown[i].ClipRect = new Rect(0, -1 + (float)(numbercoolDownB[i] / maxcoolDownB[i]), 1, 1);
+                    clipCoolDown[i].ClipRect = new Rect(0, -1 + (numbercoolDownB[i] / maxcoolDownB[i]), 1, 1);
                 }
                 else
                 {
@@ -2142,7 +2142,7 @@ public class PlayerController : MonoBehaviour
                 {
                     clipCoolDown[i].gameObject.SetActive(true);
                     spriteIConSkill[i].gameObject.GetComponent<BoxCollider>().enabled = false;
-                    clipCoolDown[i].ClipRect = new Rect(0, -1 + (float)(numbercoolDownG[i] / maxcoolDownG[i]), 1, 1);
+                    clipCoolDown[i].ClipRect = new Rect(0, -1 + (numbercoolDownG[i] / maxcoolDownG[i]), 1, 1);
                 }
                 else
                 {
