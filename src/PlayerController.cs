@@ -981,14 +981,14 @@ public class PlayerController : MonoBehaviour
                     randomCrit();
 
                     CheckSoundAtkGirl();
-                    int activeLevel;
+                    int atkMagicPlus;
                     if (GameManager.levelSkillGirl[0] > 0)
                     {
-                        activeLevel = atkMagic /2+ 100+(GameManager.levelSkillGirl[0]*10);
+                        atkMagicPlus = atkMagic /2+ 100+(GameManager.levelSkillGirl[0]*10);
                     }
                     else
                     {
-                      activeLevel = atkMagic /2;
+                      atkMagicPlus = atkMagic /2;
                     }
                     bullet = Instantiate(bulletGirl);
                     bullet.GetComponent<BulletController>().isCrit = havecrit;
@@ -1008,7 +1008,7 @@ public class PlayerController : MonoBehaviour
                                 bulletplus.transform.position = transform.position + new Vector3(1, 0.5f, 0);
                                 bulletplus.GetComponent<BulletController>().type = i + 2;
                                 bulletplus.GetComponent<BulletController>().isright = 0;
-                                bulletplus.GetComponent<BulletController>().atkMagic = activeLevel;
+                                bulletplus.GetComponent<BulletController>().atkMagic = atkMagicPlus;
                                 bulletplus.GetComponent<BulletController>().atkPhy = atkPhy;
                                 bulletplus.GetComponent<BulletController>().EffPet = EffPetG;
                             }
@@ -1029,7 +1029,7 @@ public class PlayerController : MonoBehaviour
                                 bulletplus1.transform.position = transform.position + new Vector3(-1, 0.5f, 0);
                                 bulletplus1.GetComponent<BulletController>().type = i + 2;
                                 bulletplus1.GetComponent<BulletController>().isright = 1;
-                                bulletplus1.GetComponent<BulletController>().atkMagic = activeLevel;
+                                bulletplus1.GetComponent<BulletController>().atkMagic = atkMagicPlus;
                                 bulletplus1.GetComponent<BulletController>().atkPhy = atkPhy;
                                 bulletplus1.GetComponent<BulletController>().EffPet = EffPetG;
                             }
