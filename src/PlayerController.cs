@@ -549,20 +549,20 @@ public class PlayerController : MonoBehaviour
     {
         StartCoroutine(ShowBullet());
     }
-    public void countGhost(int a)
+    public void countGhost(int amount)
     {
-        expTransform += a;
+        expTransform += amount;
         if (!isBoy)
         {
-            expTransformGirl += a;
+            expTransformGirl += amount;
         }
         else
         {
-            expTransformBoy += a;
+            expTransformBoy += amount;
         }
         if (expTransform < 200)
         {
-            clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + ((float)a / 200), 0, 1, 1);
+            clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + ((float)amount / 200), 0, 1, 1);
         }
         else
         {
