@@ -1216,7 +1216,7 @@ public class PlayerController : MonoBehaviour
         BGMO.SetActive(true);
         CancelInvoke("OpenAndCloseBG");
         Invoke("OpenAndCloseBG", 1);
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < posSkill1Boy.Length; i++)
         {
             randomCrit();
             AudioController.Instance.SoundBoySkill1();
@@ -1241,7 +1241,7 @@ public class PlayerController : MonoBehaviour
         BGMO.SetActive(true);
         CancelInvoke("OpenAndCloseBG");
         Invoke("OpenAndCloseBG", 2f);
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < posXSkill2Boy.Length; i++)
         {
             randomCrit();
             AudioController.Instance.SoundBoySkill2();
@@ -1311,7 +1311,7 @@ public class PlayerController : MonoBehaviour
         BGMO.SetActive(true);
         CancelInvoke("OpenAndCloseBG");
         Invoke("OpenAndCloseBG", 1.5f);
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < posSkill4Boy.Length; i++)
         {
             randomCrit();
             AudioController.Instance.SoundBoySkill4();
