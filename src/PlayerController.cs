@@ -542,7 +542,7 @@ public class PlayerController : MonoBehaviour
         float angle = Mathf.Atan2(_vec.x, _vec.y) * Mathf.Rad2Deg;
         Joytick.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
         JoytickAN.GetComponent<Image>().color = new Color(1, 1, 1, 0);
-        Thumb.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -angle)); ;
+        Thumb.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -angle));
         Pets.ChangeIsMove();
     }
     void fallbullet()
