@@ -18,28 +18,27 @@ public class TextmeshBlood : MonoBehaviour
             }
             this.textMeshBlood.Commit();
         }
-        int num = this.type;
-        if (num == 0)
+        if (this.type == 0)
         {
             base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.6f).SetEase(Ease.InOutBack).SetLoops(2, LoopType.Yoyo).OnComplete(new TweenCallback(this.CompleteD));
             return;
         }
-        if (num == 1)
+        if (this.type == 1)
         {
             base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.2f, 1.2f, 1.2f), 0.7f).SetEase(Ease.InOutBack).OnComplete(new TweenCallback(this.CompleteDD));
             return;
         }
-        if (num == 2)
+        if (this.type == 2)
         {
             base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.6f).SetEase(Ease.InOutBack).SetLoops(2, LoopType.Yoyo).OnComplete(new TweenCallback(this.CompleteD));
             return;
         }
-        if (num == 3)
+        if (this.type == 3)
         {
             base.GetComponent<tk2dTextMesh>().DOScale(new Vector3(0.6f, 0.6f, 0.6f), 0.3f).SetEase(Ease.InOutBack).OnComplete(new TweenCallback(this.CompleteDDD));
             return;
         }
-        if (num != 4)
+        if (this.type != 4)
         {
             return;
         }
