@@ -57,8 +57,7 @@ public class TrapController : MonoBehaviour
 
     void ActiveSkill(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
-        var eventLog = e.ToString();
-        if(eventLog == "attack" && typeTrap != 0)
+        if(e.ToString() == "attack" && typeTrap != 0)
         {
             switch(typeTrap)
             {
