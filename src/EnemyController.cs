@@ -147,7 +147,7 @@ public class EnemyController : MonoBehaviour
         if (!hasHit && !isDie && stunTime <= 0 && Player() != null && InReach(0.5f))
         {
             hasHit = true;
-            CompleteAnim hit = (Instantiate(Resources.Load("Enemy/" + nameAttack[id % 3]), player.transform.position, Quaternion.identity) as GameObject).GetComponent<CompleteAnim>();
+            CompleteAnim hit = (Instantiate(Resources.Load("Enemy/" + nameAttack[id % nameAttack.Length]), player.transform.position, Quaternion.identity) as GameObject).GetComponent<CompleteAnim>();
             hit.atkPhy = atk;
             hit.typeene = typeAttack;
         }

@@ -208,7 +208,7 @@ public class UIGamePlayController : MonoBehaviour
 		GameObject _cloudIns = Instantiate (_cloud, new Vector3 (18f, Random.Range (0f, 4f), -0.5f), _cloud.transform.rotation);
 		_cloudIns.GetComponent<tk2dSprite> ().SetSprite ("map_imgMapCloud_" + Random.Range (0, 4).ToString ());
 		_cloudIns.GetComponent<tk2dSprite> ().color = new Vector4 (1, 1, 1, Random.Range (0.2f, 0.8f));
-		_cloudIns.layer = LayerMask.NameToLayer (arrLayer [Random.Range (0, 4)]);
+		_cloudIns.layer = LayerMask.NameToLayer (arrLayer [Random.Range (0, arrLayer.Length)]);
 		_cloudIns.transform.DOLocalMoveX (-7f, Random.Range (0.5f, 1.5f)).SetSpeedBased ().SetEase (Ease.Linear).OnComplete (() => {
 			DestroyCloud (_cloudIns);
 		});
