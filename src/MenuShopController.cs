@@ -310,12 +310,12 @@ public class MenuShopController : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = false;
+		bool rewardWaiting = false;
 		for (int i = 0; i < maxOfMax.Length; i++)
 		{
 			if (GameManager.receiveMision[i] == 0 && GameManager.progressMision[i] >= maxOfMax[i])
 			{
-				flag = true;
+				rewardWaiting = true;
 				break;
 			}
 		}
@@ -323,11 +323,11 @@ public class MenuShopController : MonoBehaviour
 		{
 			if (GameManager.receiveMisionDaily[j] == 0 && GameManager.progressMisionDaily[j] >= maxOfMaxDaily[j])
 			{
-				flag = true;
+				rewardWaiting = true;
 				break;
 			}
 		}
-		if (flag)
+		if (rewardWaiting)
 		{
 			pointRed.SetActive(true);
 		}
