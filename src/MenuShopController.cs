@@ -348,30 +348,30 @@ public class MenuShopController : MonoBehaviour
 
 	public void SetBtnLower(int id)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/" + id)) as GameObject;
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/" + id)) as GameObject;
 		if (id == 0)
 		{
-			gameObject.GetComponent<SkillController>().MenuShopCon = base.gameObject;
+			panel.GetComponent<SkillController>().MenuShopCon = base.gameObject;
 		}
 		else if (id == 2)
 		{
-			gameObject.GetComponent<ShopHealthManaController>().MenuShopCon = base.gameObject;
+			panel.GetComponent<ShopHealthManaController>().MenuShopCon = base.gameObject;
 		}
 		else if (id == 3)
 		{
 			GameManager.idShop = 0;
-			gameObject.GetComponent<ShopController>().MenuShopCon = base.gameObject;
+			panel.GetComponent<ShopController>().MenuShopCon = base.gameObject;
 		}
 		else if (id == 4)
 		{
-			gameObject.GetComponent<SystemItemRefreshController>().MenuShopCon = base.gameObject;
+			panel.GetComponent<SystemItemRefreshController>().MenuShopCon = base.gameObject;
 		}
 		else if (id == 6)
 		{
-			gameObject.GetComponent<BagJewelController>().MenuShopCon = base.gameObject;
+			panel.GetComponent<BagJewelController>().MenuShopCon = base.gameObject;
 		}
-		gameObject.transform.parent = pointMid;
-		gameObject.transform.localPosition = Vector3.zero;
+		panel.transform.parent = pointMid;
+		panel.transform.localPosition = Vector3.zero;
 		if (tu != null)
 		{
 			UnityEngine.Object.Destroy(tu);
@@ -397,10 +397,10 @@ public class MenuShopController : MonoBehaviour
 	private void OnclickVIP()
 	{
 		AudioController.Instance.SoundButtonAll();
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/SystemVIP")) as GameObject;
-		gameObject.GetComponent<ShopSpecialController>().MenuShopCon = base.gameObject;
-		gameObject.transform.parent = pointMid;
-		gameObject.transform.localPosition = Vector3.zero;
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/SystemVIP")) as GameObject;
+		panel.GetComponent<ShopSpecialController>().MenuShopCon = base.gameObject;
+		panel.transform.parent = pointMid;
+		panel.transform.localPosition = Vector3.zero;
 	}
 
 	public void SetVIP()
@@ -418,9 +418,9 @@ public class MenuShopController : MonoBehaviour
 	private void OnclickGift()
 	{
 		AudioController.Instance.SoundButtonAll();
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/SystemGift")) as GameObject;
-		gameObject.transform.parent = pointMid;
-		gameObject.transform.localPosition = Vector3.zero;
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/SystemGift")) as GameObject;
+		panel.transform.parent = pointMid;
+		panel.transform.localPosition = Vector3.zero;
 		gift.SetActive(false);
 	}
 
@@ -765,18 +765,18 @@ public class MenuShopController : MonoBehaviour
 	private void OnclickAddCoin()
 	{
 		GameManager.idShop = 1;
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/3")) as GameObject;
-		gameObject.GetComponent<ShopController>().MenuShopCon = base.gameObject;
-		gameObject.transform.parent = pointMid;
-		gameObject.transform.localPosition = Vector3.zero;
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/3")) as GameObject;
+		panel.GetComponent<ShopController>().MenuShopCon = base.gameObject;
+		panel.transform.parent = pointMid;
+		panel.transform.localPosition = Vector3.zero;
 	}
 
 	private void OnclickAddDiamond()
 	{
 		GameManager.idShop = 2;
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/3")) as GameObject;
-		gameObject.GetComponent<ShopController>().MenuShopCon = base.gameObject;
-		gameObject.transform.parent = pointMid;
-		gameObject.transform.localPosition = Vector3.zero;
+		GameObject panel = UnityEngine.Object.Instantiate(Resources.Load("MenuShop/3")) as GameObject;
+		panel.GetComponent<ShopController>().MenuShopCon = base.gameObject;
+		panel.transform.parent = pointMid;
+		panel.transform.localPosition = Vector3.zero;
 	}
 }
