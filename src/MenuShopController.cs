@@ -442,15 +442,15 @@ public class MenuShopController : MonoBehaviour
 		item = DataController.GetInfoItemBytype(type, levelID, isBoy);
 		int levelStar = UnityEngine.Random.Range(0, 3);
 		Info info = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, levelStar, item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
-		ItemController item2 = ItemController.Create(GameManager.CountList, levelID, type, isBoy, info, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit, item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);
-		DataController.ItemBags.Add(item2);
+		ItemController bagItem = ItemController.Create(GameManager.CountList, levelID, type, isBoy, info, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit, item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);
+		DataController.ItemBags.Add(bagItem);
 	}
 
 	public void AddPet(int typeP)
 	{
-		InfoPet item = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
+		InfoPet pet = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
 		GameManager.CountListPet++;
-		DataController.PetBags.Add(item);
+		DataController.PetBags.Add(pet);
 	}
 
 	public void ChangeColortextCoin()
