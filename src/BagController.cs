@@ -27,7 +27,7 @@ public class BagController:MonoBehaviour {
 
     private void SetExp() {
         if(GameManager.lvBoy < 100) {
-            clipExp.ClipRect = new Rect(-1f+(float)GameManager.Exp/(float)GameManager.maxExp[GameManager.lvBoy-1],
+            clipExp.ClipRect = new Rect(-1f+(float)GameManager.Exp/GameManager.maxExp[GameManager.lvBoy-1],
                 0f,1f,1f);
         } else {
             clipExp.ClipRect = new Rect(0f,0f,1f,1f);

@@ -592,11 +592,11 @@ public class MenuShopController : MonoBehaviour
 		crrarmormagic = armormagic + (GameManager.lvBoy - 1) * 3 + 19 + GameManager.IJewelBoy[5] * 2 + GameManager.IJewelBoy[13] * 6;
 		if (GameManager.levelSkillBoy[2] > 0)
 		{
-			crrCrit = crit + 10f + (float)GameManager.IJewelBoy[6] * 2f + (float)GameManager.IJewelBoy[14] * 6f + 150f + (float)(GameManager.levelSkillBoy[2] * 10);
+			crrCrit = crit + 10f + GameManager.IJewelBoy[6] * 2f + GameManager.IJewelBoy[14] * 6f + 150f + GameManager.levelSkillBoy[2] * 10;
 		}
 		else
 		{
-			crrCrit = crit + 10f + (float)GameManager.IJewelBoy[6] * 2f + (float)GameManager.IJewelBoy[14] * 6f;
+			crrCrit = crit + 10f + GameManager.IJewelBoy[6] * 2f + GameManager.IJewelBoy[14] * 6f;
 		}
 		crrdodge = dodge + 6 + GameManager.IJewelBoy[7] + GameManager.IJewelBoy[15] * 3;
 		crratkPhy += crratkPhy * IncreaseatkPhy / 100;
@@ -741,7 +741,7 @@ public class MenuShopController : MonoBehaviour
 		crrmana = mana + (GameManager.lvGirl - 1) * 36 + 180 + GameManager.IJewelGirl[1] * 50 + GameManager.IJewelGirl[9] * 150;
 		crratkmagic = attackmagic + (GameManager.lvGirl - 1) * 29 + 142 + GameManager.IJewelGirl[4] * 5 + GameManager.IJewelGirl[12] * 15;
 		crrarmormagic = armormagic + (GameManager.lvGirl - 1) * 12 + 55 + GameManager.IJewelGirl[5] * 2 + GameManager.IJewelGirl[13] * 6;
-		crrCrit = crit + 6f + (float)GameManager.IJewelGirl[6] * 2f + (float)GameManager.IJewelGirl[14] * 6f;
+		crrCrit = crit + 6f + GameManager.IJewelGirl[6] * 2f + GameManager.IJewelGirl[14] * 6f;
 		crrdodge = dodge + 10 + GameManager.IJewelGirl[7] + GameManager.IJewelGirl[15] * 3;
 		crratkPhy += crratkPhy * IncreaseatkPhy / 100;
 		crratkmagic += crratkmagic * Increaseatkmagic / 100;
