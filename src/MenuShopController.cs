@@ -543,7 +543,7 @@ public class MenuShopController : MonoBehaviour
 			infoPB = DataController.GetPetsByID(GameManager.indexItemBoy[6]);
 			switch (infoPB.typePet)
 			{
-			case 0:
+			case (int)TypeBonusStat.Increase_Defense:
 				if (infoPB.levelID == 0)
 				{
 					IncreasearmorPhy = 15;
@@ -555,7 +555,7 @@ public class MenuShopController : MonoBehaviour
 					Increasearmormagic = 20;
 				}
 				break;
-			case 1:
+			case (int)TypeBonusStat.Increase_Health:
 				if (infoPB.levelID == 0)
 				{
 					Increasehp = 15f;
@@ -565,7 +565,7 @@ public class MenuShopController : MonoBehaviour
 					Increasehp = 20f;
 				}
 				break;
-			case 3:
+			case (int)TypeBonusStat.Increase_CriticalStrike:
 				if (infoPB.levelID == 0)
 				{
 					IncreaseCrit = 15f;
@@ -701,7 +701,7 @@ public class MenuShopController : MonoBehaviour
 			infoPG = DataController.GetPetsByID(GameManager.indexItemGirl[6]);
 			switch (infoPG.typePet)
 			{
-			case 0:
+			case (int)TypeBonusStat.Increase_Defense:
 				if (infoPG.levelID == 0)
 				{
 					IncreasearmorPhy = 15;
@@ -713,7 +713,7 @@ public class MenuShopController : MonoBehaviour
 					Increasearmormagic = 20;
 				}
 				break;
-			case 1:
+			case (int)TypeBonusStat.Increase_Health:
 				if (infoPG.levelID == 0)
 				{
 					Increasehp = 15f;
@@ -723,7 +723,7 @@ public class MenuShopController : MonoBehaviour
 					Increasehp = 20f;
 				}
 				break;
-			case 3:
+			case (int)TypeBonusStat.Increase_CriticalStrike:
 				if (infoPG.levelID == 0)
 				{
 					IncreaseCrit = 15f;
