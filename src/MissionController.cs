@@ -101,25 +101,25 @@ public class MissionController : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = false;
+		bool rewardWaiting = false;
 		for (int i = 0; i < maxOfMax.Length; i++)
 		{
 			if (GameManager.receiveMision[i] == 0 && GameManager.progressMision[i] >= maxOfMax[i])
 			{
-				flag = true;
+				rewardWaiting = true;
 				break;
 			}
 		}
-		bool flag2 = false;
+		bool dailyRewardWaiting = false;
 		for (int j = 0; j < maxOfMaxDaily.Length; j++)
 		{
 			if (GameManager.receiveMisionDaily[j] == 0 && GameManager.progressMisionDaily[j] >= maxOfMaxDaily[j])
 			{
-				flag2 = true;
+				dailyRewardWaiting = true;
 				break;
 			}
 		}
-		if (flag)
+		if (rewardWaiting)
 		{
 			pointRed.SetActive(true);
 		}
@@ -127,7 +127,7 @@ public class MissionController : MonoBehaviour
 		{
 			pointRed.SetActive(false);
 		}
-		if (flag2)
+		if (dailyRewardWaiting)
 		{
 			pointRed1.SetActive(true);
 		}
