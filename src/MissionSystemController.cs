@@ -191,11 +191,11 @@ public class MissionSystemController : MonoBehaviour
             bonusPet.SetActive(false);
         }
 
-        if (BonusType[idbtn][1]>=20)
+        if (BonusType[idbtn][1]>=(int)TypeGift.Diamon5)
         {
             bonusDiamond.SetActive(true);
             SetBonusMission(0, 0);
-            textMeshBonusDiamond.text = numberDiamond[BonusType[idbtn][1]-20]+"";
+            textMeshBonusDiamond.text = numberDiamond[BonusType[idbtn][1]-(int)TypeGift.Diamon5]+"";
             textMeshBonusDiamond.Commit();
         }
         else
@@ -203,89 +203,89 @@ public class MissionSystemController : MonoBehaviour
             bonusDiamond.SetActive(false);
             switch (BonusType[idbtn][1])
             {
-                case 0:
+                case (int)TypeGift.Sword:
                     SetBonusMission(2, 1);
                     spriteItem[0].SetSprite("Sword_2");
                     spriteItem[1].SetSprite("Staff_2");
                     break;
 
-                case 1:
+                case (int)TypeGift.Elixir:
                     SetBonusMission(3, 1);
                     spriteItem[0].SetSprite("ui_goods_props_3-0");
                     spriteItem[1].SetSprite("ui_goods_props_3-1");
                     spriteItem[2].SetSprite("ui_goods_props_3-2");
                     break;
-                case 2:
+                case (int)TypeGift.Helmet:
                     SetBonusMission(2, 1);
                     spriteItem[0].SetSprite("BHead_3");
                     spriteItem[1].SetSprite("GHead_3");
                     break;
-                case 3:
+                case (int)TypeGift.Bead:
                     SetBonusMission(2, 20);
                     spriteItem[0].SetSprite("slender");
                     spriteItem[1].SetSprite("candy");
                     break;
-                case 4:
+                case (int)TypeGift.Pet:
                     SetBonusMission(0, 0);
                     break;
-                case 5:
+                case (int)TypeGift.KeoNho:
                     SetBonusMission(2, 1);
                     spriteItem[0].SetSprite("ui_drugScene_0");
                     spriteItem[1].SetSprite("ui_drugScene_1");
                     break;
-                case 6:
+                case (int)TypeGift.KeoLon:
                     SetBonusMission(2, 3);
                     spriteItem[0].SetSprite("ui_drugScene_0");
                     spriteItem[1].SetSprite("ui_drugScene_1");
                     break;
-                case 7:
+                case (int)TypeGift.XuTho:
                     SetBonusMission(2, 1);
                     spriteItem[0].SetSprite("ui_drugScene_2");
                     spriteItem[1].SetSprite("ui_drugScene_3");
                     break;
-                case 8:
+                case (int)TypeGift.Vo:
                     SetBonusMission(2, 1);
                     spriteItem[0].SetSprite("ui_drugScene_4");
                     spriteItem[1].SetSprite("ui_drugScene_5");
                     break;
-                case 9:
+                case (int)TypeGift.xuDong:
                     SetBonusMission(2, 3);
                     spriteItem[0].SetSprite("ui_drugScene_4");
                     spriteItem[1].SetSprite("ui_drugScene_5");
                     break;
-                case 10:
+                case (int)TypeGift.BinhTraNho:
                     SetBonusMission(1, 3);
                     spriteItem[0].SetSprite("ui_drugScene_0");
                     break;
-                case 11:
+                case (int)TypeGift.BinhTraLon:
                     SetBonusMission(1, 1);
                     spriteItem[0].SetSprite("ui_drugScene_2");
                     break;
-                case 12:
+                case (int)TypeGift.TraXuTho:
                     SetBonusMission(1, 2);
                     spriteItem[0].SetSprite("ui_drugScene_4");
                     break;
-                case 13:
+                case (int)TypeGift.TraChai:
                     SetBonusMission(1, 3);
                     spriteItem[0].SetSprite("ui_drugScene_4");
                     break;
-                case 14:
+                case (int)TypeGift.NgucUPthuong:
                     SetBonusMission(1, 4);
                     spriteItem[0].SetSprite("JewelLastUP1");
                     break;
-                case 15:
+                case (int)TypeGift.NgucUPmauxanh:
                     SetBonusMission(1, 4);
                     spriteItem[0].SetSprite("JewelLastUP2");
                     break;
-                case 16:
+                case (int)TypeGift.NgucUPxanhduong:
                     SetBonusMission(1, 4);
                     spriteItem[0].SetSprite("JewelLastUP3");
                     break;
-                case 17:
+                case (int)TypeGift.NgucUPvang:
                     SetBonusMission(1, 4);
                     spriteItem[0].SetSprite("JewelLastUP4");
                     break;
-                case 18:
+                case (int)TypeGift.NgucUPtim:
                     SetBonusMission(1, 4);
                     spriteItem[0].SetSprite("JewelLastUP5");
                     break;
