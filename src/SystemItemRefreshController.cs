@@ -142,21 +142,21 @@ public class SystemItemRefreshController : MonoBehaviour {
 	{
 		float a;
 		a = Random.Range (-15, 15);
-		hptrust = (int)((int)(hp1) + (int)((hp1) * a / 100));
+		hptrust = (int)(hp1) + (int)((hp1) * a / 100);
 		a = Random.Range (-15, 15);
-		atkPhytrust = (int)((int)(atkPhy1) + (int)((atkPhy1) * a / 100));
+		atkPhytrust = (int)(atkPhy1) + (int)((atkPhy1) * a / 100);
 		a = Random.Range (-15, 15);
-		armorPhytrust = (int)((int)(armorPhy1) + (int)((armorPhy1) * a / 100));
+		armorPhytrust = (int)(armorPhy1) + (int)((armorPhy1) * a / 100);
 		a = Random.Range (-15, 15);
-		crittrust = (int)((int)(crit1) + (int)((crit1) * a / 100));
+		crittrust = (int)(crit1) + (int)((crit1) * a / 100);
 		a = Random.Range (-15, 15);
-		manatrust = (int)((int)(mana1) + (int)((mana1) * a / 100));
+		manatrust = (int)(mana1) + (int)((mana1) * a / 100);
 		a = Random.Range (-15, 15);
-		atkMagictrust = (int)((int)(atkmagic1) + (int)((atkmagic1) * a / 100));
+		atkMagictrust = (int)(atkmagic1) + (int)((atkmagic1) * a / 100);
 		a = Random.Range (-15, 15);
-		armorMagictrust = (int)((int)(armormagic1) + (int)((armormagic1) * a / 100));
+		armorMagictrust = (int)(armormagic1) + (int)((armormagic1) * a / 100);
 		a = Random.Range (-15, 15);
-		dodgetrust = (int)((int)(dodge1) + (int)((dodge1) * a / 100));
+		dodgetrust = (int)(dodge1) + (int)((dodge1) * a / 100);
 
 	}
 
