@@ -140,23 +140,23 @@ public class SystemItemRefreshController : MonoBehaviour {
 
 	void ChangeItem ()
 	{
-		float a;
-		a = Random.Range (-15, 15);
-		hptrust = (int)(hp1) + (int)((hp1) * a / 100);
-		a = Random.Range (-15, 15);
-		atkPhytrust = (int)(atkPhy1) + (int)((atkPhy1) * a / 100);
-		a = Random.Range (-15, 15);
-		armorPhytrust = (int)(armorPhy1) + (int)((armorPhy1) * a / 100);
-		a = Random.Range (-15, 15);
-		crittrust = (int)(crit1) + (int)((crit1) * a / 100);
-		a = Random.Range (-15, 15);
-		manatrust = (int)(mana1) + (int)((mana1) * a / 100);
-		a = Random.Range (-15, 15);
-		atkMagictrust = (int)(atkmagic1) + (int)((atkmagic1) * a / 100);
-		a = Random.Range (-15, 15);
-		armorMagictrust = (int)(armormagic1) + (int)((armormagic1) * a / 100);
-		a = Random.Range (-15, 15);
-		dodgetrust = (int)(dodge1) + (int)((dodge1) * a / 100);
+		float percent;
+		percent = Random.Range (-15, 15);
+		hptrust = (int)(hp1) + (int)((hp1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		atkPhytrust = (int)(atkPhy1) + (int)((atkPhy1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		armorPhytrust = (int)(armorPhy1) + (int)((armorPhy1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		crittrust = (int)(crit1) + (int)((crit1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		manatrust = (int)(mana1) + (int)((mana1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		atkMagictrust = (int)(atkmagic1) + (int)((atkmagic1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		armorMagictrust = (int)(armormagic1) + (int)((armormagic1) * percent / 100);
+		percent = Random.Range (-15, 15);
+		dodgetrust = (int)(dodge1) + (int)((dodge1) * percent / 100);
 
 	}
 
