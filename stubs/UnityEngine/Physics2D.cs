@@ -13,7 +13,7 @@ namespace UnityEngine
         public bool isKinematic;
 
         // Mass 1; the force acts for one fixed step.
-        public void AddForce(Vector2 force) => velocity += force * 0.02f;
+        public void AddForce(Vector2 force) => velocity += force * Engine.FixedDelta;
     }
 
     public class Collider2D : Behaviour
