@@ -21,56 +21,56 @@ public static class BattleScene
             for (int w = 0; w < 3; w++)
             {
                 int stage = s, way = w;
-                P("MapGamePlay/Normal-" + s + "-" + w, () => Map(stage, way));
+                Prefab("MapGamePlay/Normal-" + s + "-" + w, () => Map(stage, way));
             }
         for (int i = 0; i < 23; i++)
         {
             int id = i;
-            P("Enemy/" + id, () => Enemy(id));
+            Prefab("Enemy/" + id, () => Enemy(id));
         }
-        P("Enemy/EnemyEnter", () => Hit("EnemyEnter", 5, 0, 0, 0));
+        Prefab("Enemy/EnemyEnter", () => Hit("EnemyEnter", 5, 0, 0, 0));
         // the enemies' attacks: the half-circle's box is switched on by its art's "attack" event
-        P("Enemy/HitEffect", () => Hit("HitEffect", 10, 1f, 1.2f, 0.6f));
-        P("Enemy/Shield", () => Hit("Shield", 1, 1f, 1.2f, 0.6f));
-        P("Enemy/HalfCircle", () =>
+        Prefab("Enemy/HitEffect", () => Hit("HitEffect", 10, 1f, 1.2f, 0.6f));
+        Prefab("Enemy/Shield", () => Hit("Shield", 1, 1f, 1.2f, 0.6f));
+        Prefab("Enemy/HalfCircle", () =>
         {
             GameObject h = Hit("HalfCircle", 2, 1f, 1.2f, 0.6f);
             h.GetComponent<BoxCollider2D>().enabled = false;
             return h;
         });
-        P("Enemy/Blood", () => Pop("Blood", 0, ""));
-        P("Miss", () => Pop("Miss", 4, "Miss"));
-        P("EffBuffHP", () => Hit("EffBuffHP", 5, 0, 0, 0));
-        P("EffOfLevelUp", () => Hit("EffOfLevelUp", 5, 0, 0, 0));
-        P("Battle/Effect", () => Hit("Effect", 5, 0, 0, 0));
-        P("Battle/PlayerBlood", () => Pop("PlayerBlood", 2, ""));
-        P("Battle/CoinText", () => Pop("CoinText", 3, ""));
-        P("Battle/Cloud", () => { GameObject c = Build.Obj("Cloud"); c.AddComponent<tk2dSprite>(); return c; });
+        Prefab("Enemy/Blood", () => Pop("Blood", 0, ""));
+        Prefab("Miss", () => Pop("Miss", 4, "Miss"));
+        Prefab("EffBuffHP", () => Hit("EffBuffHP", 5, 0, 0, 0));
+        Prefab("EffOfLevelUp", () => Hit("EffOfLevelUp", 5, 0, 0, 0));
+        Prefab("Battle/Effect", () => Hit("Effect", 5, 0, 0, 0));
+        Prefab("Battle/PlayerBlood", () => Pop("PlayerBlood", 2, ""));
+        Prefab("Battle/CoinText", () => Pop("CoinText", 3, ""));
+        Prefab("Battle/Cloud", () => { GameObject c = Build.Obj("Cloud"); c.AddComponent<tk2dSprite>(); return c; });
 
         // the heroes' shots and skill effects (PlayerController's prefab fields); the tornado's funnel and the falling
         // swords reach down to the ground
-        P("Battle/BulletGirl", () => Bullet("BulletGirl", 0, 0.4f, 0.3f, 0, false));
-        P("Battle/FireBall", () => Bullet("FireBall", 1, 0.6f, 0.6f, 0, true));
-        P("Battle/IcePillar", () => Bullet("IcePillar", 5, 0.6f, 1.5f, 0.75f, false));
-        P("Battle/Tornado", () => Bullet("Tornado", 6, 0.8f, 8f, -3.5f, false));
-        P("Battle/EffSkill1Boy", () => Hit("EffSkill1Boy", 9, 1.5f, 1.5f, 0));
-        P("Battle/EffSkill2Boy", () => Hit("EffSkill2Boy", 9, 0.8f, 3f, 1.5f));
-        P("Battle/EffSkill3Boy", () => Hit("EffSkill3Boy", 8, 0.8f, 6f, -3f));
-        P("Battle/EffSkill2Girl", () => Hit("EffSkill2Girl", 3, 1.6f, 1.5f, 0.75f));
-        P("Battle/EffSkill4Girl", () => Hit("EffSkill4Girl", 7, 1f, 1f, 0));
+        Prefab("Battle/BulletGirl", () => Bullet("BulletGirl", 0, 0.4f, 0.3f, 0, false));
+        Prefab("Battle/FireBall", () => Bullet("FireBall", 1, 0.6f, 0.6f, 0, true));
+        Prefab("Battle/IcePillar", () => Bullet("IcePillar", 5, 0.6f, 1.5f, 0.75f, false));
+        Prefab("Battle/Tornado", () => Bullet("Tornado", 6, 0.8f, 8f, -3.5f, false));
+        Prefab("Battle/EffSkill1Boy", () => Hit("EffSkill1Boy", 9, 1.5f, 1.5f, 0));
+        Prefab("Battle/EffSkill2Boy", () => Hit("EffSkill2Boy", 9, 0.8f, 3f, 1.5f));
+        Prefab("Battle/EffSkill3Boy", () => Hit("EffSkill3Boy", 8, 0.8f, 6f, -3f));
+        Prefab("Battle/EffSkill2Girl", () => Hit("EffSkill2Girl", 3, 1.6f, 1.5f, 0.75f));
+        Prefab("Battle/EffSkill4Girl", () => Hit("EffSkill4Girl", 7, 1f, 1f, 0));
 
-        P("Trap/NextStage", () =>
+        Prefab("Trap/NextStage", () =>
         {
             GameObject n = Build.Obj("NextStage", null, "Next");
             Box(n, 1f, 1.5f, 0.75f, true);
             n.AddComponent<tk2dSprite>();
             return n;
         });
-        P("Trap/WarningTrap", () => { GameObject w = Build.Obj("WarningTrap"); w.AddComponent<tk2dSprite>(); w.AddComponent<WarningTrap>(); return w; });
+        Prefab("Trap/WarningTrap", () => { GameObject w = Build.Obj("WarningTrap"); w.AddComponent<tk2dSprite>(); w.AddComponent<WarningTrap>(); return w; });
         for (int i = 0; i < 5; i++)
         {
             int type = i;
-            P("Trap/Trap" + (i + 1), () =>
+            Prefab("Trap/Trap" + (i + 1), () =>
             {
                 GameObject t = Build.Obj("Trap" + (type + 1));
                 if (type == 0)
@@ -84,32 +84,32 @@ public static class BattleScene
         for (int i = 0; i < drops.Length; i++)
         {
             int k = i;
-            P("Drop/" + drops[k], () => Drop(drops[k], k));
+            Prefab("Drop/" + drops[k], () => Drop(drops[k], k));
         }
 
-        P("Complete", () =>
+        Prefab("Complete", () =>
         {
             GameObject c = Build.Obj("Complete");
             Skeleton(c, "animation", false);
             c.AddComponent<CompleteStage>();
             return c;
         });
-        P("SystemWin", () =>
+        Prefab("SystemWin", () =>
         {
             SystemWinController win = Build.Add<SystemWinController>("SystemWin", null);
             Build.Buttons(win, "BtnNext", "OnclickNext", "btnRePlay", "OnclickReplay");
             return win.gameObject;
         });
-        P("SystemLose", () =>
+        Prefab("SystemLose", () =>
         {
             SystemLoseController lose = Build.Add<SystemLoseController>("SystemLose", null);
             Build.Buttons(lose, "btnreplay", "OnclickReplay");
             return lose.gameObject;
         });
-        P("SystemPause", () => Build.Add<SystemPauseController>("SystemPause", null).gameObject);
-        P("Black", () => Build.Add<Black>("Black", null).gameObject);
-        P("TutoGamePlay", () => Build.Add<TutorialGamePlay>("TutoGamePlay", null).gameObject);
-        P("PetAttack", () =>
+        Prefab("SystemPause", () => Build.Add<SystemPauseController>("SystemPause", null).gameObject);
+        Prefab("Black", () => Build.Add<Black>("Black", null).gameObject);
+        Prefab("TutoGamePlay", () => Build.Add<TutorialGamePlay>("TutoGamePlay", null).gameObject);
+        Prefab("PetAttack", () =>
         {
             GameObject pet = Build.Obj("PetAttack");
             SkeletonAnimation s = pet.AddComponent<SkeletonAnimation>();
@@ -119,12 +119,12 @@ public static class BattleScene
         });
     }
 
-    static void P(string path, Func<GameObject> build)
+    static void Prefab(string path, Func<GameObject> build)
     {
         Resources.Register(path, () => build());
     }
 
-    static GameObject L(string path)
+    static GameObject Load(string path)
     {
         return (GameObject)Resources.Load(path);
     }
@@ -276,7 +276,7 @@ public static class BattleScene
         Tappable("Attack", joy.transform, player, "OnclickAttack");
         Tappable("Jump", joy.transform, player, "OnclickJump");
         UIGamePlayController uigp = Build.Add<UIGamePlayController>(ui, "pointMid", mid, "sysJoytick", joy, "Pause", pause, "PetS", pets.transform,
-            "_Player", player.transform, "pointStand", stand, "_cloud", L("Battle/Cloud"), "tk2Camera", cams,
+            "_Player", player.transform, "pointStand", stand, "_cloud", Load("Battle/Cloud"), "tk2Camera", cams,
             "spriteZoom", Tappable("Zoom", hud, ui, "OnclickZoom").GetComponent<tk2dSprite>());
         Build.Add<SkillMapController>(Tappable("SkillMap", hud), "_UIGamePlay", uigp);
 
@@ -306,11 +306,11 @@ public static class BattleScene
         PlayerController p = Build.Add<PlayerController>(player, "skeletonAnimationHead", sa, "skedata", heroes, "_UIGamePlay", uigp, "Pets", pc,
             "equip", Build.Add<EquipmentController>(player, "typeCha", 0), "rigi", rb, "spriteIConSkill", icons,
             "BGBoy", Tappable("BGBoy", hud, player, "OnclickChangePlayer"), "BGGirl", Tappable("BGGirl", hud, player, "OnclickChangePlayer"), "JoytickAN", joyAN, "combo", combo.GetComponent<ComBoController>(),
-            "posDojump", jumpOut, "EffChange", L("Battle/Effect"), "EffByAttack", L("Battle/Effect"), "EffJump", L("Battle/Effect"),
-            "bloodNormal", L("Battle/PlayerBlood"), "tmC", L("Battle/CoinText"),
-            "bulletGirl", L("Battle/BulletGirl"), "bulletSkill1Girl", L("Battle/FireBall"), "bulletSkill2Girl", L("Battle/EffSkill2Girl"),
-            "bulletSkill3Girl", L("Battle/IcePillar"), "bulletSkill4Girl", L("Battle/EffSkill4Girl"), "bulletSkill1Boy", L("Battle/EffSkill1Boy"),
-            "bulletSkill2Boy", L("Battle/EffSkill2Boy"), "bulletSkill3Boy", L("Battle/EffSkill3Boy"), "bulletSkill4Boy", L("Battle/Tornado"));
+            "posDojump", jumpOut, "EffChange", Load("Battle/Effect"), "EffByAttack", Load("Battle/Effect"), "EffJump", Load("Battle/Effect"),
+            "bloodNormal", Load("Battle/PlayerBlood"), "tmC", Load("Battle/CoinText"),
+            "bulletGirl", Load("Battle/BulletGirl"), "bulletSkill1Girl", Load("Battle/FireBall"), "bulletSkill2Girl", Load("Battle/EffSkill2Girl"),
+            "bulletSkill3Girl", Load("Battle/IcePillar"), "bulletSkill4Girl", Load("Battle/EffSkill4Girl"), "bulletSkill1Boy", Load("Battle/EffSkill1Boy"),
+            "bulletSkill2Boy", Load("Battle/EffSkill2Boy"), "bulletSkill3Boy", Load("Battle/EffSkill3Boy"), "bulletSkill4Boy", Load("Battle/Tornado"));
         // shown by the game only when needed
         foreach (string f in new[] { "iconHp", "iconDmg", "iconMana", "BGMoBoy", "BGMoGirl", "BGMO", "Joytick", "Thumb" })
             ((GameObject)Build.Get(p, f)).SetActive(false);
