@@ -121,7 +121,7 @@ public static class BattleScene
 
     static void Prefab(string path, Func<GameObject> build)
     {
-        Resources.Register(path, () => build());
+        Resources.Register(path, build);
     }
 
     static GameObject Load(string path)
