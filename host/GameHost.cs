@@ -29,16 +29,16 @@ public static class GameHost
                 return Tap(w[1], w[2], w.Length > 3 ? w[3] : null);
             case "joy":
                 if (w.Length < 3) return "usage: joy X Y";
-                return Joy(F(w[1]), F(w[2]));
+                return Joy(Number(w[1]), Number(w[2]));
             case "anim":
                 if (w.Length < 3) return "usage: anim OBJECT EVENT";
                 return Anim(w[1], w[2]);
             case "drag":
                 if (w.Length < 3) return "usage: drag OBJECT VALUE (0..1)";
-                return Drag(w[1], F(w[2]));
+                return Drag(w[1], Number(w[2]));
             case "wait":
                 if (w.Length < 2) return "usage: wait SECONDS";
-                Engine.Run(F(w[1]));
+                Engine.Run(Number(w[1]));
                 return "";
             case "show":
                 return Show();
@@ -50,7 +50,7 @@ public static class GameHost
         }
     }
 
-    static float F(string s)
+    static float Number(string s)
     {
         float f;
         return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
