@@ -262,7 +262,7 @@ public static class BattleScene
         jumpOut.position = new Vector3(-4f, 5f, 0);
 
         tk2dCamera[] cams = new tk2dCamera[4];
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < cams.Length; i++)
         {
             GameObject cam = Build.Obj("Camera" + i);
             cam.transform.position = new Vector3(0, 0, -10f);
@@ -295,7 +295,7 @@ public static class BattleScene
         SkeletonDataAsset[] heroes = { new SkeletonDataAsset { name = "Boy" }, new SkeletonDataAsset { name = "Girl" } };
         sa.skeletonDataAsset = heroes[0];
         tk2dSprite[] icons = new tk2dSprite[4];
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < icons.Length; i++)
             icons[i] = Tappable("SkillIcon" + i, hud, player, "OnclickSkill", i).GetComponent<tk2dSprite>();
         GameObject joyAN = Build.Obj("JoytickAN", hud);
         joyAN.AddComponent<UnityEngine.UI.Image>();

@@ -118,7 +118,7 @@ public static class HubScene
     {
         GameObject ms = Build.Obj("MenuShop");
         Transform[] maps = new Transform[5];
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < maps.Length; i++)
         {
             GameObject map = Build.Obj("Map" + i);
             map.AddComponent<BoxCollider>();
@@ -131,7 +131,7 @@ public static class HubScene
         GameObject bag = Build.Obj("Bag");
         MenuShopController menu = Build.Add<MenuShopController>(ms, "bag", bag, "Map1", maps[0], "pointRed", Dot("pointRed", ms.transform));
         GameObject[] heroes = new GameObject[2];
-        for (int i = 0; i < 2; i++) heroes[i] = Build.Add<EquipmentController>(i == 0 ? "Boy" : "Girl", bag.transform, "typeCha", i).gameObject;
+        for (int i = 0; i < heroes.Length; i++) heroes[i] = Build.Add<EquipmentController>(i == 0 ? "Boy" : "Girl", bag.transform, "typeCha", i).gameObject;
         GameObject box = Build.Obj("checkBox", bag.transform);
         BagController bc = Build.Add<BagController>(bag, "MenuShopCon", menu, "BoyandGirl", heroes, "checkBox", box, "check", Build.Obj("check", box.transform), "Item", Load("Hub/Item"),
             "ItemInUse", Load("Hub/ItemInUse"), "Pet", Load("Hub/Pet"), "PetInUse", Load("Hub/PetInUse"));
@@ -156,7 +156,7 @@ public static class HubScene
         GameObject root = Build.Obj("Missions");
         GameObject list = Build.Obj("Achievements", root.transform);
         GameObject[] buttons = new GameObject[33], dots = new GameObject[33];
-        for (int i = 0; i < 33; i++)
+        for (int i = 0; i < buttons.Length; i++)
         {
             buttons[i] = Build.Obj("btnMission" + i, list.transform);
             buttons[i].AddComponent<BoxCollider>();
@@ -202,7 +202,7 @@ public static class HubScene
         GameObject root = Build.Obj("SystemItemRefresh");
         SystemItemRefreshController shop = root.AddComponent<SystemItemRefreshController>();
         GameObject[] offers = new GameObject[4];
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < offers.Length; i++)
         {
             ItemRefresh offer = Build.Add<ItemRefresh>("ItemRefresh" + i, root.transform, "indexBuy", i, "itemRefresh", shop);
             // each stat's value sits on its label, so hiding the label hides the row
@@ -211,7 +211,7 @@ public static class HubScene
         }
         Build.Set(shop, "itemBN", offers);
         Build.Fill(shop);
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < offers.Length; i++)
         {
             Build.Button(shop._btnBuys[i], offers[i], "OnclickBtnBuy");
             shop._btnSoldOut[i].SetActive(false);
