@@ -15,7 +15,7 @@ public class BattleController : MonoBehaviour
         this.skeleton.skeletonDataAsset.Reset();
         this.skeleton.Initialize(true);
         this.board.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-        this.board.transform.DOScale(Vector3.one, 0.25f).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.InstanceImageBonus));
+        this.board.transform.DOScale(Vector3.one, 0.25f).SetEase(Ease.Linear).OnComplete(this.InstanceImageBonus);
     }
     private void tutorial1()
     {
@@ -78,7 +78,7 @@ public class BattleController : MonoBehaviour
     public void OnclickClose()
     {
         AudioController.Instance.SoundButtonAll();
-        this.board.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.Delete));
+        this.board.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(this.Delete);
     }
 
     private void Delete()

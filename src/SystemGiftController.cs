@@ -46,7 +46,7 @@ public class SystemGiftController : MonoBehaviour
     private void OnclickNO()
     {
         AudioController.Instance.SoundButtonAll();
-        this.board.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.Delete));
+        this.board.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(this.Delete);
     }
 
     private void Delete()

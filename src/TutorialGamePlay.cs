@@ -14,13 +14,13 @@ public class TutorialGamePlay : MonoBehaviour
     private void Start()
     {
         base.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-        base.transform.DOScale(Vector3.one, 0.25f).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.AfterComplete));
+        base.transform.DOScale(Vector3.one, 0.25f).SetEase(Ease.Linear).OnComplete(this.AfterComplete);
     }
 
     private IEnumerator CloseTutorial()
     {
         yield return new WaitForSeconds(5f);
-        base.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(new TweenCallback(this.Delete));
+        base.transform.DOScale(new Vector3(0.1f, 0.1f, 0.1f), 0.25f).SetEase(Ease.Linear).OnComplete(this.Delete);
         yield break;
     }
 
