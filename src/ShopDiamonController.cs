@@ -28,8 +28,8 @@ public class ShopDiamonController : MonoBehaviour
 
     void Loadresource(int typeP)
     {
-        GameObject obj1 = Instantiate(Resources.Load("MenuShop/DialogSuccess"), this.transform.position, Quaternion.identity) as GameObject;
-        obj1.GetComponent<DialogSuccessController>().BigType = 2;
-        obj1.GetComponent<DialogSuccessController>().type = typeP;
+        GameObject boardMS = Instantiate(Resources.Load("MenuShop/DialogSuccess"), this.transform.position, Quaternion.identity) as GameObject;
+        boardMS.GetComponent<DialogSuccessController>().BigType = 2;
+        boardMS.GetComponent<DialogSuccessController>().type = typeP;
     }
 }
