@@ -169,7 +169,7 @@ public class BattleTests
 
         // the first death comes from a poison tick: the girl still takes over
         Fight.To(0);
-        typeof(PlayerController).GetField("health", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Fight.Hero, 80f);
+        Build.Set(Fight.Hero, "health", 80f);
         Fight.Hero.Poison();
         Play.Do("wait 3");
         Assert.Equal(("Girl", false), (Fight.Who, GameManager.isLose));
@@ -285,7 +285,7 @@ public class BattleTests
         Fight.Through();
         Assert.Equal(("Endless - Floor 2", 1), (Fight.Text("textMeshStage"), GameManager.layer));
         // the last floor's two bosses win
-        typeof(UIGamePlayController).GetField("countStage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Play.Find<UIGamePlayController>("UIGamePlay"), 99);
+        Build.Set(Play.Find<UIGamePlayController>("UIGamePlay"), "countStage", 99);
         Fight.Swing(() => Fight.Shown("Complete"));
         Play.Do("wait 5");
         Assert.Equal((true, 0), (Fight.Shown("SystemWin"), GameManager.key_stage));
